@@ -931,7 +931,7 @@ namespace WeighbridgeModule
 
     private void removeLocalTicketsToolStripMenuItem_Click(object sender, EventArgs e)
     {
-      Repository.SQLiteDb.Conn.Table<Ticket>().Delete(x => true);
+      SQLiteDb.Conn.Table<Ticket>().Delete(x => true);
     }
 
     public void PrintSelectedTicket(bool preview)
@@ -1036,17 +1036,17 @@ namespace WeighbridgeModule
 
     private void startInsertDebugItemsToolStripMenuItem_Click(object sender, EventArgs e)
     {
-      Repository.SQLiteDb.StartDebugInsert();
+      SQLiteDb.StartDebugInsert();
     }
 
     private void stopToolStripMenuItem_Click(object sender, EventArgs e)
     {
-      Repository.SQLiteDb.StopDebugInsert();
+      SQLiteDb.StopDebugInsert();
     }
 
     private void clearDebugTableToolStripMenuItem_Click(object sender, EventArgs e)
     {
-      Repository.SQLiteDb.ClearDebugTable();
+      SQLiteDb.ClearDebugTable();
     }
     
     private void btnSummary_Click(object sender, EventArgs e)

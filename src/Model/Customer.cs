@@ -1,6 +1,4 @@
-using GenLib.Controls;
 using GenLib.Utils;
-using GenLib.WinControls;
 using SQLite;
 using System;
 using System.Collections.Generic;

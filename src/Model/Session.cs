@@ -42,7 +42,7 @@ namespace WeighbridgeModule.Model
             this.RetryUploadIntervalSec = 5;
 
             this.DownloadManager = new DatasetDownloadManager(this);
-            this.WasteInventoryManager = new WasteInventoryManager();
+            this.WasteInventoryManager = new WasteInventoryManager(this);
         }
 
         public SessionToken Token

@@ -1,4 +1,3 @@
-using GenLib.Session;
 using GenLib.Utils;
 using System;
 using System.Threading.Tasks;

@@ -1,4 +1,3 @@
-using GenLib.Session;
 using System;
 
 namespace WeighbridgeModule.Model

@@ -1,4 +1,3 @@
-using Genlib;
 using GenLib;
 using GenLib.Utils;
 using System;

@@ -309,7 +309,7 @@ namespace WeighbridgeModule.Repository
         {
             foreach (var item in items)
             {
-                if (item.ServiceType == BookingServiceTypes.AdhocOrUnknown && !string.IsNullOrEmpty(item.ServiceCode))
+                if (item.ServiceType == ServiceType.Unknown && !string.IsNullOrEmpty(item.ServiceCode))
                 {
                     //some route summaries can have Adhoc type
                     var serviceCode = GetServiceCodes().Find(x => x.Id == item.ServiceCode);

@@ -1,0 +1,10 @@
+namespace WeighbridgeModule.Service
+{
+    static class ServiceFatory
+    {
+        public static ITicketService GetTicketService()
+        {
+            return new WastedgeTicketService();
+        }
+    }
+}
