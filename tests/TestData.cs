@@ -14,6 +14,11 @@ namespace WeighbridgeModule.Tests
     {
         protected TestData()
         {
+            OpenDataFolder();
+        }
+
+        protected void OpenDataFolder()
+        {
             Program.AppDataPath = Path.Combine(Path.GetTempPath(), "WeighbridgeModuleTests", Guid.NewGuid().ToString("N"));
             Program.LoadSettings();
             Assert.True(SQLiteDb.Init());

@@ -1637,6 +1637,7 @@ namespace WeighbridgeModule.Service
 
         public void DeleteTicket(Ticket ticket)
         {
+            UpdateTicket(ticket);
         }
 
         public void CreateTicketPhoto(Ticket ticket, Photo photo)

@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Threading.Tasks;
+using GenLib.Periphery.Scale;
+using WeighbridgeModule.Model;
+using WeighbridgeModule.Repository;
+using Xunit;
+
+namespace WeighbridgeModule.Tests
+{
+    /// <summary>
+    /// Sign-in and sync through SessionManager and Session against the server stand-in.
+    /// </summary>
+    public class ServiceTests : TestData, IClassFixture<WastedgeServer>
+    {
+        private readonly WastedgeServer _server;
+        private readonly List<Session> _sessions = new List<Session>();
+
+        public ServiceTests(WastedgeServer server)
+        {
+            _server = server;
+            Program.InstallationSettings.ServerUrl = server.Url;
+        }
+
+        /// <summary>
+        /// Lets the sessions finish their uploads and downloads and holds their uploads back.
+        /// </summary>
+        public override void Dispose()
+        {
+            foreach (Session session in _sessions)
+            {
+                WastedgeServer.WaitFor(() => !session.UploadInProgress && session.DownloadManager.Downloaders.All(e => e.Status != "Waiting" && !e.IsDownloading));
+                session.StartUploadModifiedTickets(int.MaxValue / 1000);
+            }
+            _sessions.Clear();
+            base.Dispose();
+        }
+
+        private static Task<LoginResult> SignIn(string password)
+        {
+            var settings = Program.InstallationSettings;
+            return SessionManager.Instance.LoginAsync(new User
+            {
+                UserName = "demo", Password = password, ServerIsDifferentFromLast = true,
+                Company = settings.Company, BranchTitles = settings.BranchTitles, ServerUrl = settings.ServerUrl,
+                SiteNumber = settings.SiteNumber, ScaleSiteName = settings.ScaleSiteName,
+            });
+        }
+
+        private async Task<Session> StartSession()
+        {
+            LoginResult result = await SignIn("demo");
+            Assert.True(result.Succ, result.ErrorMessage);
+            result.Session.Start();
+            _sessions.Add(result.Session);
+            return result.Session;
+        }
+
+        /// <summary>
+        /// Signs in on a fresh data folder and downloads the tickets of the server.
+        /// </summary>
+        private async Task<Ticket> DownloadAgain(string ticketNumber)
+        {
+            Dispose();
+            OpenDataFolder();
+            Program.InstallationSettings.ServerUrl = _server.Url;
+            Session session = (await SignIn("demo")).Session;
+            await session.GetLatestTickets();
+            return session.LoadTicketDetail(ticketNumber);
+        }
+
+        [Fact]
+        public async Task SignInDownloadsTheReferenceData()
+        {
+            Session session = await StartSession();
+            WastedgeServer.WaitFor(() => session.DownloadManager.Downloaders.All(e => e.Status != "Waiting" && !e.IsDownloading));
+
+            Assert.All(session.DownloadManager.Downloaders, e => Assert.Null(e.LastError));
+            Assert.True(session.DownloadManager.AllCriticalAreReady);
+            Assert.Equal(0.1m, session.InvoiceSetting.TaxRate);
+            Assert.Equal(new[] { "DEMO BRANCH" }, Program.InstallationSettings.MyBranches.Select(e => e.Title));
+            Assert.Contains(session.WasteTypes, e => e.Code == "GRN");
+            Assert.Contains(session.SubLocations, e => e.Name == "Demo Landfill - Cell 1");
+            Assert.Equal(135m, BillingRepository.GetBillingInfo(new Ticket { CustomerNumber = 1001, SiteNumber = "100", WasteType = "GW", ServiceFunction = TicketServiceFunction.In }, BillingInfoSource.Customer).BillingRate1);
+            Assert.Equal("ABC-123", TruckRepository.GetTruck("T100").PlateNumber);
+            Assert.Equal("Acme Builders", session.Customers.FindCustomer("1001", false).Name);
+            Assert.NotEmpty(session.FindBookings(null, DateTime.Today.AddDays(-7), DateTime.Today.AddDays(1), false));
+        }
+
+        [Fact]
+        public async Task WrongPasswordIsRefused()
+        {
+            LoginResult result = await SignIn("wrong");
+
+            Assert.False(result.Succ);
+            Assert.Contains("Unauthorized", result.ErrorMessage);
+        }
+
+        [Fact]
+        public async Task UploadedTicketAndPhotoCanBeDownloadedAgain()
+        {
+            Session session = await StartSession();
+            Ticket ticket = session.CreateNewTicket("T100");
+            ticket.ServiceFunction = TicketServiceFunction.In;
+            ticket.WasteType = "GW";
+            ticket.WeightIn = new WeightData(12340f);
+            ticket.WeightOut = new WeightData(9800f);
+            session.AddPhotoToTicket(ticket, new GenLib.Camera.Photo { Image = new Bitmap(8, 8), Description = "Load" });
+            session.AddTicket(ticket);
+            session.StartUploadModifiedTickets();
+            WastedgeServer.WaitFor(() => TicketRepository.GetTicketDetails(ticket.TicketNumber).Photos.All(e => e.SyncStatus == SyncStatus.Synced)
+                && TicketRepository.GetTicketWithSyncStatus(ticket.TicketNumber).SyncStatus == SyncStatus.Synced);
+
+            Ticket downloaded = await DownloadAgain(ticket.TicketNumber);
+
+            Assert.Equal(TicketStatus.Open, downloaded.Status);
+            Assert.Equal(2540f, downloaded.WeightNet.AmountInKg, 1);
+            Assert.Equal("Load", Assert.Single(downloaded.Photos).Description);
+        }
+
+        [Fact]
+        public async Task DeletedTicketReachesTheServer()
+        {
+            Session session = await StartSession();
+            Ticket ticket = session.CreateNewTicket("T100");
+            session.AddTicket(ticket);
+            session.StartUploadModifiedTickets();
+            WastedgeServer.WaitFor(() => TicketRepository.GetTicketWithSyncStatus(ticket.TicketNumber).SyncStatus == SyncStatus.Synced);
+            ticket = session.LoadTicketDetail(ticket.TicketNumber);
+            session.DeleteTicket(ticket);
+            session.StartUploadModifiedTickets();
+            WastedgeServer.WaitFor(() => TicketRepository.GetTicketWithSyncStatus(ticket.TicketNumber).SyncStatus == SyncStatus.Synced);
+
+            Assert.Null(await DownloadAgain(ticket.TicketNumber));
+        }
+    }
+}
