@@ -59,7 +59,7 @@ namespace WeighbridgeModule.Tests
         }
 
         /// <summary>
-        /// Signs in on a fresh data folder and downloads the tickets of the server.
+        /// Signs in on a fresh data folder and downloads the tickets of the server, and with them the waste inventory.
         /// </summary>
         private async Task<Ticket> DownloadAgain(string ticketNumber)
         {
@@ -68,6 +68,7 @@ namespace WeighbridgeModule.Tests
             Program.InstallationSettings.ServerUrl = _server.Url;
             Session session = (await SignIn("demo")).Session;
             await session.GetLatestTickets();
+            WastedgeServer.WaitFor(() => SessionRepository.GetWasteInventory().Count > 0);
             return session.LoadTicketDetail(ticketNumber);
         }
 
@@ -99,8 +100,21 @@ namespace WeighbridgeModule.Tests
         }
 
         [Fact]
-        public async Task UploadedTicketAndPhotoCanBeDownloadedAgain()
+        public async Task CustomersAreFoundOnTheServer()
         {
+            CustomerManager customers = (await SignIn("demo")).Session.Customers;
+
+            Assert.Equal("Green Gardens Pty Ltd", Assert.Single(customers.FindCustomers(null, "green", null, true)).Name);
+            Assert.Equal("Northern Council", customers.FindCustomer("1004", true).Name);
+            Assert.Equal(new[] { 1001m, 1003m }, (await customers.FindCustomers(new List<decimal> { 1001m, 1003m })).Keys.OrderBy(e => e));
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public async Task UploadedTicketAndPhotoCanBeDownloadedAgain(bool uploadImageToAzure)
+        {
+            Program.Settings.UploadImageToAzure = uploadImageToAzure;
             Session session = await StartSession();
             Ticket ticket = session.CreateNewTicket("T100");
             ticket.ServiceFunction = TicketServiceFunction.In;
