@@ -29,11 +29,7 @@ namespace WeighbridgeModule.Tests
         /// </summary>
         public override void Dispose()
         {
-            foreach (Session session in _sessions)
-            {
-                WastedgeServer.WaitFor(() => !session.UploadInProgress && session.DownloadManager.Downloaders.All(e => e.Status != "Waiting" && !e.IsDownloading));
-                session.StartUploadModifiedTickets(int.MaxValue / 1000);
-            }
+            _sessions.ForEach(WastedgeServer.Settle);
             _sessions.Clear();
             base.Dispose();
         }
@@ -76,7 +72,7 @@ namespace WeighbridgeModule.Tests
         public async Task SignInDownloadsTheReferenceData()
         {
             Session session = await StartSession();
-            WastedgeServer.WaitFor(() => session.DownloadManager.Downloaders.All(e => e.Status != "Waiting" && !e.IsDownloading));
+            WastedgeServer.WaitForDownloads(session);
 
             Assert.All(session.DownloadManager.Downloaders, e => Assert.Null(e.LastError));
             Assert.True(session.DownloadManager.AllCriticalAreReady);

@@ -1,9 +1,11 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using WeighbridgeModule.Model;
 using Xunit;
 
 namespace WeighbridgeModule.Tests
@@ -50,6 +52,21 @@ namespace WeighbridgeModule.Tests
             _process.Kill();
             _process.WaitForExit();
             Directory.Delete(_folder, true);
+        }
+
+        internal static void WaitForDownloads(Session session)
+        {
+            WaitFor(() => session.DownloadManager.Downloaders.All(e => e.Status != "Waiting" && !e.IsDownloading));
+        }
+
+        /// <summary>
+        /// Lets the started session finish its uploads and downloads, then holds its uploads back.
+        /// </summary>
+        internal static void Settle(Session session)
+        {
+            WaitFor(() => !session.UploadInProgress);
+            WaitForDownloads(session);
+            session.StartUploadModifiedTickets(int.MaxValue / 1000);
         }
 
         /// <summary>

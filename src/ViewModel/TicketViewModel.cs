@@ -659,7 +659,7 @@ namespace WeighbridgeModule.ViewModel
                 if (cont != null)
                 {
                     WeightData w = WeightData.Zero;
-                    if (WeightData.TryParse(cont.TareWeight.ToString(), cont.TareWeightUom, ref w))
+                    if (WeightData.TryParse(cont.TareWeight.ToString(), cont.TareWeightUom, out w))
                     {
                         return w;
                     }

@@ -80,7 +80,7 @@ namespace GenLib.Utils
         /// <summary>
         /// Copies the value of every field of the source into the target.
         /// </summary>
-        public static void OverwriteFieldValues<T>(T target, T source)
+        public static void OverwriteFieldValues<T>(T source, T target)
         {
             for (Type type = source.GetType(); type != null; type = type.BaseType)
             {

@@ -1,0 +1,135 @@
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using GenLib.Periphery.Scale;
+using WeighbridgeModule.Config.Scale;
+using WeighbridgeModule.Model;
+using WeighbridgeModule.Model.TrafficLight;
+using WeighbridgeModule.Repository;
+using WeighbridgeModule.ViewModel;
+using Xunit;
+
+namespace WeighbridgeModule.Tests
+{
+    /// <summary>
+    /// The ticket jobs through MainViewModel and TicketViewModel, signed in to the server stand-in, with the scale stand-in.
+    /// </summary>
+    public class TicketViewModelTests : TestData, IClassFixture<WastedgeServer>
+    {
+        private MainViewModel _main;
+
+        public TicketViewModelTests(WastedgeServer server)
+        {
+            Program.InstallationSettings.ServerUrl = server.Url;
+            Device.Instance.Settings = Program.Settings;
+            Device.Instance.ConnectAll();
+        }
+
+        public override void Dispose()
+        {
+            Device.Instance.DisconnectAll();
+            if (_main != null)
+                WastedgeServer.Settle(_main.Session);
+            base.Dispose();
+        }
+
+        private async Task<MainViewModel> SignIn()
+        {
+            LoginAsyncResult result = await new LoginViewModel().LoginAsync("demo", "demo");
+            _main = result.SessionViewModel;
+            _main.Session.Start();
+            WastedgeServer.WaitForDownloads(_main.Session);
+            return _main;
+        }
+
+        private static void PutOnScale(float kg)
+        {
+            File.WriteAllText(Path.Combine(Program.AppDataPath, "scale1.txt"), kg.ToString());
+            WastedgeServer.WaitFor(() => Device.Instance.FindScale("SCALE1").LatestWeight.Weight == new WeightData(kg));
+        }
+
+        /// <summary>
+        /// A new ticket of a truck without a tare weight, weighed in on the scale, with the waste type.
+        /// </summary>
+        private async Task<TicketViewModel> WeighIn(string wasteType, float kg)
+        {
+            MainViewModel main = await SignIn();
+            PutOnScale(kg);
+            TicketViewModel vm = main.AddTicket("T999", null, ScaleDirection.None);
+            vm.UpdateWasteType(main.Session.WasteTypes.Find(e => e.Code == wasteType));
+            return vm;
+        }
+
+        [Fact]
+        public async Task TicketWeighedInAndOutIsPricedByWeightCompletedAndUploaded()
+        {
+            TicketViewModel vm = await WeighIn("GW", 12340f);
+            vm.Save();
+            PutOnScale(2340f);
+
+            vm = _main.EditTicket(vm.Ticket.TicketNumber, "SCALE1", ScaleDirection.Outbound);
+            await vm.RecalculateTotalChargeAsync(false);
+            vm.SaveAsCompleted();
+            _main.Session.StartUploadModifiedTickets();
+
+            Assert.Equal(10000f, vm.Ticket.WeightNet.AmountInKg);
+            Assert.Equal(1500m, vm.Ticket.TotalChargeExcTax);
+            Assert.Equal(1650m, vm.Ticket.TotalChargeIncTax);
+            WastedgeServer.WaitFor(() => TicketRepository.GetTicketWithSyncStatus(vm.Ticket.TicketNumber).SyncStatus == SyncStatus.Synced);
+            Ticket stored = _main.LoadTicketDetails(vm.Ticket.TicketNumber);
+            Assert.Equal(TicketStatus.Completed, stored.Status);
+            Assert.Contains(stored.Logs, e => e.Message == "Confirmed completed on server.");
+        }
+
+        [Fact]
+        public async Task QuantityBilledTicketIsPricedByQuantity()
+        {
+            TicketViewModel vm = await WeighIn("TYR", 3000f);
+            await vm.RecalculateTotalChargeAsync(false);
+            vm.UpdateQuantity(4);
+            vm.Save();
+
+            Ticket stored = _main.LoadTicketDetails(vm.Ticket.TicketNumber);
+            Assert.Equal(TicketBillingType.Quantity, stored.BillingUnitType);
+            Assert.Equal(4, stored.Quantity);
+            Assert.Equal(50m, stored.TotalChargeExcTax);
+        }
+
+        [Fact]
+        public async Task TicketWithoutWasteTypeCannotBeSaved()
+        {
+            TicketViewModel vm = await WeighIn(null, 3000f);
+            vm.Validate();
+
+            Assert.False(vm.SaveButtonEnabled);
+            Assert.NotNull(vm.ValidationResultForSaving.FindByFieldName("WasteType"));
+        }
+
+        [Fact]
+        public async Task DocketIsPrintedAsPdfWithTheTicketNumber()
+        {
+            TicketViewModel vm = await WeighIn("GW", 12340f);
+            vm.Save();
+
+            string pdf, template;
+            Assert.Null(vm.GeneratePrintDocket(out pdf, out template));
+
+            Assert.Equal(Program.Settings.DocketTemplaetForFirstTicket, template);
+            Assert.StartsWith("%PDF", File.ReadAllText(pdf));
+            Assert.Contains("FIRST WEIGHT " + vm.Ticket.TicketNumber, File.ReadAllText(pdf));
+        }
+
+        [Fact]
+        public async Task TrafficLightTurnsGreenWhenTicketIsSavedOnScale()
+        {
+            TicketViewModel vm = await WeighIn("GW", 12340f);
+            TrafficLight exit = Device.Instance.FindTrafficLight(Program.Settings.FindScale("SCALE1").Inbound.IdOfTrafficLightAfterScale);
+            Assert.Equal(LightStatus.Red, exit.LightStatus);
+
+            vm.Save();
+            vm.TurnTrafficLightToGreen();
+
+            WastedgeServer.WaitFor(() => exit.LightStatus == LightStatus.Green);
+        }
+    }
+}
