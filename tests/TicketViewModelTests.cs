@@ -49,7 +49,7 @@ namespace WeighbridgeModule.Tests
         }
 
         /// <summary>
-        /// A new ticket of a truck without a tare weight, weighed in on the scale, with the waste type.
+        /// A new ticket of a truck without a tare weight, weighed in on the scale, with the waste type and a bulk bin, tipped at the site.
         /// </summary>
         private async Task<TicketViewModel> WeighIn(string wasteType, float kg)
         {
@@ -57,18 +57,27 @@ namespace WeighbridgeModule.Tests
             PutOnScale(kg);
             TicketViewModel vm = main.AddTicket("T999", null, ScaleDirection.None);
             vm.UpdateWasteType(main.Session.WasteTypes.Find(e => e.Code == wasteType));
+            vm.UpdateContainerType("BULK");
+            vm.UpdateSubLocation(Program.InstallationSettings.SiteNumber);
+            return vm;
+        }
+
+        /// <summary>
+        /// The saved ticket opened again and weighed out on the scale, 10 t of general waste.
+        /// </summary>
+        private async Task<TicketViewModel> WeighOut(TicketViewModel vm)
+        {
+            vm.Save();
+            PutOnScale(2340f);
+            vm = _main.EditTicket(vm.Ticket.TicketNumber, "SCALE1", ScaleDirection.Outbound);
+            await vm.RecalculateTotalChargeAsync(false);
             return vm;
         }
 
         [Fact]
         public async Task TicketWeighedInAndOutIsPricedByWeightCompletedAndUploaded()
         {
-            TicketViewModel vm = await WeighIn("GW", 12340f);
-            vm.Save();
-            PutOnScale(2340f);
-
-            vm = _main.EditTicket(vm.Ticket.TicketNumber, "SCALE1", ScaleDirection.Outbound);
-            await vm.RecalculateTotalChargeAsync(false);
+            TicketViewModel vm = await WeighOut(await WeighIn("GW", 12340f));
             vm.SaveAsCompleted();
             _main.Session.StartUploadModifiedTickets();
 
@@ -79,6 +88,49 @@ namespace WeighbridgeModule.Tests
             Ticket stored = _main.LoadTicketDetails(vm.Ticket.TicketNumber);
             Assert.Equal(TicketStatus.Completed, stored.Status);
             Assert.Contains(stored.Logs, e => e.Message == "Confirmed completed on server.");
+        }
+
+        [Fact]
+        public async Task PaymentIsSavedWithTheTicket()
+        {
+            TicketViewModel vm = await WeighOut(await WeighIn("GW", 12340f));
+            Assert.True(vm.ReadyToPay);
+            vm.PayAndSave(0m, false, 1000m, 650m, "TID-1");
+
+            Ticket stored = _main.LoadTicketDetails(vm.Ticket.TicketNumber);
+            Assert.True(stored.Paid);
+            Assert.Equal(1650m, stored.PaymentAmount);
+            Assert.Equal(650m, stored.CardPayment);
+            Assert.Equal("TID-1", stored.TransactionIDs);
+        }
+
+        [Fact]
+        public async Task ExtraItemIsNumberedAndSavedWithItsTicket()
+        {
+            TicketViewModel vm = await WeighIn("GW", 12340f);
+            TicketViewModel extra = vm.AddSubTicket();
+            extra.UpdateWasteType(_main.Session.WasteTypes.Find(e => e.Code == "TYR"));
+            await extra.RecalculateTotalChargeAsync(false);
+            extra.UpdateQuantity(2);
+            extra.Save();
+            vm.Ticket.SubTickets.Add(extra.Ticket);
+            vm.Save();
+
+            Ticket sub = Assert.Single(_main.LoadTicketDetails(vm.Ticket.TicketNumber).SubTickets);
+            Assert.Equal((long.Parse(vm.Ticket.TicketNumber) + 1).ToString(), sub.TicketNumber);
+            Assert.Equal(25m, sub.TotalChargeExcTax);
+        }
+
+        [Fact]
+        public async Task TruckTareWeightIsSavedOnTheServer()
+        {
+            MainViewModel main = await SignIn();
+            TicketViewModel vm = main.AddTicket("T100", null, ScaleDirection.None);
+            await vm.SaveTruckTareWeight(new WeightData(9100f));
+
+            bool hasMore;
+            Assert.Equal(9100m, TruckRepository.GetTruck("T100").TareWeightInKg);
+            Assert.Equal(9100m, main.Session.Service.GetTrucks(0, 100, out hasMore).Find(e => e.TruckNumber == "T100").TareWeightInKg);
         }
 
         [Fact]
