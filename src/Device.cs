@@ -1,3 +1,4 @@
+using GenLib.Camera;
 using GenLib.Periphery;
 using GenLib.Periphery.Scale;
 using GenLib.Utils;
@@ -19,6 +20,7 @@ namespace WeighbridgeModule
         private static readonly string LogSource = "Device";
         private readonly List<ScaleDevice> _scales = new List<ScaleDevice>();
         private readonly Dictionary<string, TrafficLight> _trafficLights = new Dictionary<string, TrafficLight>();
+        private readonly Dictionary<ScaleDirectionSettings, CameraDevice> _cameras = new Dictionary<ScaleDirectionSettings, CameraDevice>();
 
         public static Device Instance { get; } = new Device();
 
@@ -38,6 +40,9 @@ namespace WeighbridgeModule
 
                 foreach (ScaleDirectionSettings direction in new[] { settings.Inbound, settings.Outbound })
                 {
+                    if (!string.IsNullOrEmpty(direction.CameraFolder))
+                        _cameras[direction] = new CameraDevice(string.Format("{0} {1}", settings.Name, direction.Direction), Path.Combine(Program.AppDataPath, direction.CameraFolder));
+
                     foreach (string id in new[] { direction.IdOfTrafficLightBeforeScale, direction.IdOfTrafficLightAfterScale })
                     {
                         if (string.IsNullOrEmpty(id) || _trafficLights.ContainsKey(id))
@@ -60,6 +65,7 @@ namespace WeighbridgeModule
                 light.Disconnect();
             }
             _trafficLights.Clear();
+            _cameras.Clear();
         }
 
         public ScaleDevice FindScale(string id)
@@ -73,6 +79,18 @@ namespace WeighbridgeModule
             if (id != null)
                 _trafficLights.TryGetValue(id, out light);
             return light;
+        }
+
+        /// <summary>
+        /// The camera that watches trucks driving onto the scale in the direction; null if there is none.
+        /// </summary>
+        public CameraDevice FindCamera(string scaleId, ScaleDirection direction)
+        {
+            ScaleSettings scale = Settings?.FindScale(scaleId);
+            CameraDevice camera = null;
+            if (scale != null)
+                _cameras.TryGetValue(direction == ScaleDirection.Outbound ? scale.Outbound : scale.Inbound, out camera);
+            return camera;
         }
 
         /// <summary>

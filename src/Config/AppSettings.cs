@@ -74,6 +74,11 @@ namespace WeighbridgeModule.Config.Scale
         public ScaleDirection Direction { get; set; }
         public string IdOfTrafficLightBeforeScale { get; set; }
         public string IdOfTrafficLightAfterScale { get; set; }
+
+        /// <summary>
+        /// The folder in the data folder where the camera stand-in of this direction finds its photos.
+        /// </summary>
+        public string CameraFolder { get; set; }
     }
 }
 

@@ -1584,7 +1584,7 @@ namespace WeighbridgeModule.ViewModel
             set { _currentCharge = value; }
         }
 
-        public async Task RecalculateTotalChargeAsync(bool forceReload)
+        public async Task RecalculateTotalChargeAsync(bool forceReload = false)
         {
             // sub tickets are suppressed by their master ticket.
             if (SuppressTotalChargeUpdate)
