@@ -82,7 +82,7 @@ namespace WeighbridgeModule.Tests
             Assert.Contains(session.SubLocations, e => e.Name == "Demo Landfill - Cell 1");
             Assert.Equal(135m, BillingRepository.GetBillingInfo(new Ticket { CustomerNumber = 1001, SiteNumber = "100", WasteType = "GW", ServiceFunction = TicketServiceFunction.In }, BillingInfoSource.Customer).BillingRate1);
             Assert.Equal("ABC-123", TruckRepository.GetTruck("T100").PlateNumber);
-            Assert.Equal("Acme Builders", session.Customers.FindCustomer("1001", false).Name);
+            Assert.Equal("DEMO BRANCH", session.Customers.FindCustomer("1001", false).BranchTitle);
             Assert.NotEmpty(session.FindBookings(null, DateTime.Today.AddDays(-7), DateTime.Today.AddDays(1), false));
         }
 

@@ -37,7 +37,7 @@ namespace WeighbridgeModule.Tests
         {
             LoginAsyncResult result = await new LoginViewModel().LoginAsync("demo", "demo");
             _main = result.SessionViewModel;
-            _main.Session.Start();
+            _main.Session.DownloadManager.StartAll();
             WastedgeServer.WaitForDownloads(_main.Session);
             return _main;
         }

@@ -73,6 +73,12 @@ namespace WeighbridgeModule.Model
                 if (m_service == null)
                     m_service = WeighbridgeModule.Service.ServiceFatory.GetTicketService();
 
+                if (user.ServerIsDifferentFromLast)
+                {
+                    // Clear the database to Reset Ticket Seq #
+                    Repository.SessionRepository.Clear();
+                }
+
                 ReportProgress( "Authenticating...");
                 var result = m_service.Login(user, ReportProgress);
                 if(result.Succ)
@@ -89,11 +95,6 @@ namespace WeighbridgeModule.Model
                         var seqForTicketGeneration = m_service.GetNewUniqueSeqNum(out securityId);
                         if (string.IsNullOrEmpty(seqForTicketGeneration) && securityId > 0)
                         {
-                            if (user.ServerIsDifferentFromLast)
-                            {
-                                // Clear the database to Reset Ticket Seq #
-                                Repository.SessionRepository.Clear();
-                            }
                             tickNumSession = Repository.SessionRepository.ResetTicketNumber(securityId);
                         }
                         else
