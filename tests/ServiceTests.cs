@@ -87,6 +87,14 @@ namespace WeighbridgeModule.Tests
         }
 
         [Fact]
+        public async Task BookingsNotInTheCacheAreFoundOnTheServer()
+        {
+            Session session = (await SignIn("demo")).Session;
+
+            Assert.Contains(session.FindBookings("Acme", DateTime.Today.AddDays(-7), DateTime.Today.AddDays(1), true), e => e.BookingNum == "5001.1");
+        }
+
+        [Fact]
         public async Task WrongPasswordIsRefused()
         {
             LoginResult result = await SignIn("wrong");

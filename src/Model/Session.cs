@@ -1026,6 +1026,7 @@ namespace WeighbridgeModule.Model
 
                 } while (!string.IsNullOrEmpty(dataVer));
 
+                list = SessionRepository.GetBookings(keywords, null, startDate, endDate, this.BookingSearchMaxCount);
             }
 
             return list;

@@ -38,7 +38,7 @@ namespace WeighbridgeModule.Repository
 
         public static List<Photo> GetNewPhotos()
         {
-            var query = SQLiteDb.Conn.Table<Photo>().Where(item => item.SyncStatus == SyncStatus.LocalModified && !item.Deleted);
+            var query = SQLiteDb.Conn.Table<Photo>().Where(item => (item.SyncStatus == SyncStatus.LocalModified || item.SyncStatus == SyncStatus.ErrorOccured) && !item.Deleted);
 
             List<Photo> photos = new List<Photo>();
             foreach (var photo in query)
