@@ -44,12 +44,15 @@ namespace WeighbridgeModule.Model
         Quantity,
     }
 
+    /// <summary>
+    /// The site's price for any customer is both Default and ScaleSite.
+    /// </summary>
     public enum BillingInfoSource
     {
         Ticket = 0,
         Default,
+        ScaleSite = Default,
         Customer,
-        ScaleSite,
         Booking,
         OverriddenPrice,
     }
