@@ -69,6 +69,10 @@ namespace GenLib.Utils
 
         public static void AutoResizeColumns(ListView listView)
         {
+            // A virtual list keeps its widths: Mono enumerates the items to measure them, which a virtual list refuses.
+            if (listView.VirtualMode)
+                return;
+
             listView.AutoResizeColumns(listView.Items.Count > 0 ? ColumnHeaderAutoResizeStyle.ColumnContent : ColumnHeaderAutoResizeStyle.HeaderSize);
         }
     }
