@@ -51,6 +51,29 @@ namespace WeighbridgeModule.Model
         }
 
         /// <summary>
+        /// The trucks whose truck or plate number contains the text; from the server first if onServer.
+        /// </summary>
+        public List<Truck> FindTrucks(string truckOrPlate, bool onServer)
+        {
+            Logger.Info(LogSource, string.Format("Finding trucks: truckOrPlate=\"{0}\", onServer={1}", truckOrPlate, onServer));
+
+            List<Truck> trucks = new List<Truck>();
+            if (string.IsNullOrWhiteSpace(truckOrPlate)) return trucks;
+            truckOrPlate = truckOrPlate.Trim();
+
+            if (onServer)
+            {
+                try { TruckRepository.SaveTrucks(Session.Service.GetTrucks(truckOrPlate)); }
+                catch (Exception ex) { Logger.Warn(LogSource, $"Error occured when FindTrucks: {ex.Message}"); throw; }
+            }
+
+            trucks = TruckRepository.FindTrucks(truckOrPlate);
+
+            Logger.Info(LogSource, $"{trucks.Count} trucks found.");
+            return trucks;
+        }
+
+        /// <summary>
         /// The trucks of the given numbers that are in the local database, by truck number.
         /// </summary>
         public Dictionary<string, Truck> FindTrucksPlateNumbers(List<string> truckNumbers)

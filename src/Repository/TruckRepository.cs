@@ -31,6 +31,12 @@ namespace WeighbridgeModule.Repository
             return SQLiteDb.Conn.Table<Truck>().Where(item => nums.Contains(item.TruckNumber)).ToList();
         }
 
+        public static List<Truck> FindTrucks(string keyword)
+        {
+            var like = string.Format("%{0}%", keyword);
+            return SQLiteDb.Conn.Query<Truck>("SELECT * FROM Truck WHERE TruckNumber LIKE ? OR PlateNumber LIKE ? ORDER BY TruckNumber", like, like);
+        }
+
         public static int GetTrucksCount()
         {
             return SQLiteDb.Conn.Table<Truck>().Count();

@@ -31,6 +31,7 @@ namespace WeighbridgeModule.Service
         Customer GetCustomer(decimal custNumber);
 
         List<Truck> GetTrucks(int offset, int count, out bool hasMore);
+        List<Truck> GetTrucks(string truckOrPlateNum);
         void UpdateTruckTareWeight(Truck truck);
 
         List<Booking> GetBookingListByTruck(string truckNumber, DateTime startDate, DateTime endDate);
