@@ -42,6 +42,9 @@ namespace WeighbridgeModule
                 return;
             }
 
+            Application.Run(new MainForm());
+
+            Device.Instance.DisconnectAll();
             SQLiteDb.Close();
         }
 

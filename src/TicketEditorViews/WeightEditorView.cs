@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using GenLib.Periphery.Scale;
 using RMSLib;
-using RMSLib.DataService;
 using WeighbridgeModule.Model;
 using WeighbridgeModule.Properties;
 using WeighbridgeModule.Utils;
