@@ -14,52 +14,11 @@ namespace WeighbridgeModule.Tests
     /// <summary>
     /// The ticket jobs through MainViewModel and TicketViewModel, signed in to the server stand-in, with the scale stand-in.
     /// </summary>
-    public class TicketViewModelTests : TestData, IClassFixture<WastedgeServer>
+    public class TicketViewModelTests : SignedInTestData
     {
-        private MainViewModel _main;
-
         public TicketViewModelTests(WastedgeServer server)
+            : base(server)
         {
-            Program.InstallationSettings.ServerUrl = server.Url;
-            Device.Instance.Settings = Program.Settings;
-            Device.Instance.ConnectAll();
-        }
-
-        public override void Dispose()
-        {
-            Device.Instance.DisconnectAll();
-            if (_main != null)
-                WastedgeServer.Settle(_main.Session);
-            base.Dispose();
-        }
-
-        private async Task<MainViewModel> SignIn()
-        {
-            LoginAsyncResult result = await new LoginViewModel().LoginAsync("demo", "demo");
-            _main = result.SessionViewModel;
-            _main.Session.DownloadManager.StartAll();
-            WastedgeServer.WaitForDownloads(_main.Session);
-            return _main;
-        }
-
-        private static void PutOnScale(float kg)
-        {
-            File.WriteAllText(Path.Combine(Program.AppDataPath, "scale1.txt"), kg.ToString());
-            WastedgeServer.WaitFor(() => Device.Instance.FindScale("SCALE1").LatestWeight.Weight == new WeightData(kg));
-        }
-
-        /// <summary>
-        /// A new ticket of a truck without a tare weight, weighed in on the scale, with the waste type and a bulk bin, tipped at the site.
-        /// </summary>
-        private async Task<TicketViewModel> WeighIn(string wasteType, float kg)
-        {
-            MainViewModel main = await SignIn();
-            PutOnScale(kg);
-            TicketViewModel vm = main.AddTicket("T999", null, ScaleDirection.None);
-            vm.UpdateWasteType(main.Session.WasteTypes.Find(e => e.Code == wasteType));
-            vm.UpdateContainerType("BULK");
-            vm.UpdateSubLocation(Program.InstallationSettings.SiteNumber);
-            return vm;
         }
 
         /// <summary>
