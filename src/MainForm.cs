@@ -530,7 +530,6 @@ namespace WeighbridgeModule
       }
 
       listViewTickets.VirtualListSize = 0;
-      listViewTickets.Items.Clear();
       txtTruckNum.Text = string.Empty;
 
       _viewModel.LogOff();

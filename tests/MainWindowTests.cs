@@ -71,6 +71,21 @@ namespace WeighbridgeModule.Tests
         }
 
         [Fact]
+        public void LogOffShowsTheLoginFormAgain()
+        {
+            WithMainWindow(form =>
+            {
+                SignIn(form, "demo");
+                UI.Pump(() => form.ViewModel != null);
+
+                UI.Answer("MessageBoxForm", box => UI.Click(box, "Yes"));
+                UI.Field<ToolStripMenuItem>(form, "logOffToolStripMenuItem").PerformClick();
+
+                UI.Pump(() => form.Controls.OfType<LoginForm>().Any(e => e.Visible));
+            });
+        }
+
+        [Fact]
         public void WrongPasswordShowsItsMessage()
         {
             WithMainWindow(form =>
