@@ -86,10 +86,10 @@ namespace WeighbridgeModule
         /// </summary>
         public CameraDevice FindCamera(string scaleId, ScaleDirection direction)
         {
-            ScaleSettings scale = Settings?.FindScale(scaleId);
+            ScaleDirectionSettings settings = FindDirection(scaleId, direction);
             CameraDevice camera = null;
-            if (scale != null)
-                _cameras.TryGetValue(direction == ScaleDirection.Outbound ? scale.Outbound : scale.Inbound, out camera);
+            if (settings != null)
+                _cameras.TryGetValue(settings, out camera);
             return camera;
         }
 
@@ -98,9 +98,7 @@ namespace WeighbridgeModule
         /// </summary>
         public void UpdateTrafficLightWhenTicketIsSaved(string scaleId, ScaleDirection direction)
         {
-            ScaleSettings scale = Settings?.FindScale(scaleId);
-            ScaleDirectionSettings settings = new[] { scale?.Inbound, scale?.Outbound }.FirstOrDefault(e => e != null && e.Direction == direction);
-            TrafficLight light = FindTrafficLight(settings?.IdOfTrafficLightAfterScale);
+            TrafficLight light = FindTrafficLight(FindDirection(scaleId, direction)?.IdOfTrafficLightAfterScale);
             if (light == null)
             {
                 Logger.Warn(LogSource, string.Format("No traffic light after scale \"{0}\" ({1}).", scaleId, direction));
@@ -109,6 +107,15 @@ namespace WeighbridgeModule
 
             Logger.Info(LogSource, string.Format("Ticket saved on scale \"{0}\" ({1}): turning traffic light \"{2}\" green.", scaleId, direction, light.Id));
             light.TurnGreenAsync().FireAndForget();
+        }
+
+        /// <summary>
+        /// The settings of the scale for trucks driving in the direction; null if there are none.
+        /// </summary>
+        private ScaleDirectionSettings FindDirection(string scaleId, ScaleDirection direction)
+        {
+            ScaleSettings scale = Settings?.FindScale(scaleId);
+            return new[] { scale?.Inbound, scale?.Outbound }.FirstOrDefault(e => e != null && e.Direction == direction);
         }
     }
 }
