@@ -52,7 +52,8 @@ namespace WeighbridgeModule.Tests
                 }
                 done.Set();
             });
-            done.Wait();
+            Assert.True(done.Wait(TimeSpan.FromMinutes(2)), "The forms did not finish; open: " +
+                string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => string.Format("{0} \"{1}\"", f.GetType().Name, f.Text))));
             if (error != null)
                 ExceptionDispatchInfo.Capture(error).Throw();
         }
@@ -77,17 +78,23 @@ namespace WeighbridgeModule.Tests
         }
 
         /// <summary>
-        /// Answers the form of the type once it is shown, e.g. a dialog that a click opens.
+        /// Answers the form of the type once it is shown, e.g. a dialog that a click opens, and again until it has closed,
+        /// in case it was answered before it was ready.
         /// </summary>
         public static void Answer(string formType, Action<Form> answer)
         {
+            bool shown = false;
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == formType && f.Visible);
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == formType && f.Visible && f.IsHandleCreated);
                 if (form == null)
+                {
+                    if (shown)
+                        timer.Dispose();
                     return;
-                timer.Dispose();
+                }
+                shown = true;
                 answer(form);
             };
             timer.Start();
