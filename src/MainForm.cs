@@ -43,6 +43,8 @@ namespace WeighbridgeModule
       ShowLoginForm();
 
       this.txtTruckNum.KeyDown += new KeyEventHandler(TxtTruckNum_KeyDown);
+      // Under Mono a click selects the list without the keyboard focus once a closed form has taken it along.
+      this.listViewTickets.MouseDown += (sender, e) => this.listViewTickets.Focus();
 
       imageList1.Images.Add(Properties.Resources.TicketStatusOpen);
       imageList1.Images.Add(Properties.Resources.TicketStatusCompleted);
@@ -228,6 +230,8 @@ namespace WeighbridgeModule
 
       sendForm.Hide();
       sendForm.Dispose();
+      // The disposed panel held the keyboard focus; under Mono a click doesn't take it back, so give it to the list.
+      this.listViewTickets.Focus();
 
       Logger.Info(LogSource, "DONE showing main form.");
 
@@ -1480,6 +1484,8 @@ namespace WeighbridgeModule
       this.txtTruckNum.MaxLength = 20;
       this.txtTruckNum.Name = "txtTruckNum";
       this.txtTruckNum.Size = new System.Drawing.Size(110, 31);
+      // Mono lays a ToolStripTextBox out by its preferred width, which is 0 there: keep the width above.
+      this.txtTruckNum.TextBox.MinimumSize = new System.Drawing.Size(this.txtTruckNum.Width, 0);
       this.txtTruckNum.TextChanged += new System.EventHandler(this.txtTruckNum_TextChanged);
       // 
       // btnClear

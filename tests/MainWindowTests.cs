@@ -64,7 +64,9 @@ namespace WeighbridgeModule.Tests
                 UI.Field<ToolStripButton>(form, "btnShowCompleted").PerformClick();
                 UI.Pump(() => list.VirtualListSize == 2);
 
-                UI.Field<ToolStripTextBox>(form, "txtTruckNum").Text = "T200";
+                var box = UI.Field<ToolStripTextBox>(form, "txtTruckNum");
+                Assert.True(box.Width > 0, "The truck box can't be typed into.");
+                box.Text = "T200";
                 UI.Pump(() => list.VirtualListSize == 1);
                 Assert.Equal("10000002", list.Items[0].Text);
             });
