@@ -1,3 +1,4 @@
+using System;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using WeighbridgeModule.Config.Scale;
@@ -51,6 +52,28 @@ namespace WeighbridgeModule.Tests
             Assert.Equal(TicketStatus.Open, stored.Status);
             Assert.Equal("GW", stored.WasteType);
             Assert.Equal(12340f, stored.WeightIn.AmountInKg);
+        }
+
+        [Fact]
+        public async Task NewTicketOfAFoundBookingIsWeighedInAndSaved()
+        {
+            MainViewModel main = await SignIn();
+            PutOnScale(18000f);
+            Booking booking = main.Session.FindBookings("Acme", DateTime.Today.AddDays(-7), DateTime.Today.AddDays(1), true).Find(e => e.BookingNum == "5001.1");
+            TicketViewModel vm = main.AddTicket(booking.TruckNumber, null, ScaleDirection.Inbound);
+            vm.SetBooking(booking);
+
+            ShowAndClose(vm, editor =>
+            {
+                UI.Pump(() => UI.Field<BookingEditorView>(editor, "bookingEditor").BookingCount == 1);
+                UI.Field<Button>(UI.Field<WeightEditorView>(editor, "weightEditor"), "btnUpdateWeightIn").PerformClick();
+                UI.Field<Button>(editor, "btnSave").PerformClick();
+            });
+
+            Ticket stored = main.LoadTicketDetails(vm.Ticket.TicketNumber);
+            Assert.Equal("5001.1", stored.BookingNum);
+            Assert.Equal("GW", stored.WasteType);
+            Assert.Equal(18000f, stored.WeightIn.AmountInKg);
         }
 
         [Fact]

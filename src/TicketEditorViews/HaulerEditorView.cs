@@ -76,13 +76,21 @@ namespace WeighbridgeModule.TicketEditorViews
             cboHaulerNum.Enabled = ViewModel.HaulerNumberEnabled;
         }
 
+        /// <summary>
+        /// Shows the ticket's values. A list refreshed alone (when a booking is chosen) passes its selection on to the view model.
+        /// </summary>
         public void RefreshView()
         {
+            bool suppress = SuppressWeightChangedEvent;
+            SuppressWeightChangedEvent = true;
+
             RefreshContainerTypeList();
             RefreshWasteTypeList();
             RefreshSubLocationList();
             RefreshHaulerNumList();
             UpdateValidationStatus();
+
+            SuppressWeightChangedEvent = suppress;
         }
 
         /// <summary>
@@ -111,9 +119,6 @@ namespace WeighbridgeModule.TicketEditorViews
 
         public void RefreshContainerTypeList()
         {
-            bool suppress = SuppressWeightChangedEvent;
-            SuppressWeightChangedEvent = true;
-
             m_containerTypes = ViewModel.Session.ContainerTypes.FindAll(e => ViewModel.ContainerTypeSupportedByTruck(e.Code, ViewModel.Truck));
 
             cboContainerType.Items.Clear();
@@ -122,15 +127,10 @@ namespace WeighbridgeModule.TicketEditorViews
                 cboContainerType.Items.Add(string.Format("{0} - {1}", item.Code, item.Description));
             }
             cboContainerType.SelectedIndex = m_containerTypes.FindIndex(e => e.Code == ViewModel.Ticket.ContainerType);
-
-            SuppressWeightChangedEvent = suppress;
         }
 
         public void RefreshWasteTypeList()
         {
-            bool suppress = SuppressWeightChangedEvent;
-            SuppressWeightChangedEvent = true;
-
             var wasteTypes = ViewModel.Session.WasteTypes;
 
             cboWasteType.Items.Clear();
@@ -139,15 +139,10 @@ namespace WeighbridgeModule.TicketEditorViews
                 cboWasteType.Items.Add(string.Format("{0} - {1}", item.Code, item.Description));
             }
             cboWasteType.SelectedIndex = wasteTypes.FindIndex(e => e.Code == ViewModel.Ticket.WasteType);
-
-            SuppressWeightChangedEvent = suppress;
         }
 
         public void RefreshSubLocationList()
         {
-            bool suppress = SuppressWeightChangedEvent;
-            SuppressWeightChangedEvent = true;
-
             m_subLocations = ViewModel.GetMatchedSubLocations();
 
             cboSubLocation.Items.Clear();
@@ -163,15 +158,10 @@ namespace WeighbridgeModule.TicketEditorViews
                 ViewModel.UpdateSubLocation(index);
             }
             cboSubLocation.SelectedIndex = index;
-
-            SuppressWeightChangedEvent = suppress;
         }
 
         public void RefreshHaulerNumList()
         {
-            bool suppress = SuppressWeightChangedEvent;
-            SuppressWeightChangedEvent = true;
-
             var haulers = ViewModel.Session.HaulerNumbers;
 
             cboHaulerNum.Items.Clear();
@@ -180,8 +170,6 @@ namespace WeighbridgeModule.TicketEditorViews
                 cboHaulerNum.Items.Add(item.VendorNumber == 0 ? item.Name : string.Format("{0:0.###} - {1}", item.VendorNumber, item.Name));
             }
             cboHaulerNum.SelectedIndex = haulers.FindIndex(e => e.VendorNumber == ViewModel.Ticket.HaulerNumber);
-
-            SuppressWeightChangedEvent = suppress;
         }
 
         #endregion combo box lists

@@ -450,6 +450,11 @@ namespace WeighbridgeModule.TicketEditorViews
 
         private void button2_Click(object sender, EventArgs e)
         {
+            // Under Mono the button's DialogResult has already raised the closing, which the operator may have cancelled.
+            if (DialogResult == DialogResult.None)
+            {
+                return;
+            }
             DialogResult = DialogResult.Cancel;
             Close();
         }
