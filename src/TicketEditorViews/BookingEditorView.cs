@@ -152,12 +152,6 @@ namespace WeighbridgeModule.TicketEditorViews
             RefreshBookingList();
             RefreshView();
 
-            // A new ticket given its booking before the editor opened (Find Booking) takes it as the operator's pick would.
-            if (vm.Ticket.Status == TicketStatus.New && vm.Ticket.LinkedToExistingBooking && cboBooking.SelectedIndex > 0)
-            {
-                cboBooking_SelectedIndexChanged(cboBooking, EventArgs.Empty);
-            }
-
             BookingCountUpdated?.Invoke(this, EventArgs.Empty);
         }
 

@@ -91,6 +91,12 @@ namespace WeighbridgeModule.TicketEditorViews
             UpdateValidationStatus();
 
             SuppressWeightChangedEvent = suppress;
+
+            // A waste type that the ticket took before the editor opened (the booking of Find Booking) is passed on as the operator's pick would.
+            if (ViewModel.Ticket.ServiceFunction == TicketServiceFunction.Unknown)
+            {
+                cboWasteType_SelectedIndexChanged(cboWasteType, EventArgs.Empty);
+            }
         }
 
         /// <summary>
