@@ -27,6 +27,12 @@ namespace WeighbridgeModule
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // As .NET does, an exception that a window's event handler lets out is shown and the operator goes on; Mono would close the forms.
+            Application.ThreadException += (sender, e) =>
+            {
+                Logger.Error(LogSource, string.Format("Unhandled exception: {0}", e.Exception));
+                MessageBox.Show(e.Exception.Message, "Weighbridge Module", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            };
 
             foreach (string folder in new[] { "Logs", "Attachments", "JasperFiles" })
             {

@@ -50,6 +50,27 @@ namespace WeighbridgeModule.Tests
         }
 
         [Fact]
+        public async Task UploadedTicketDownloadedAgainWhileOpenIsCompleted()
+        {
+            TicketViewModel vm = await WeighIn("GW", 12340f);
+            vm.Save();
+            string number = vm.Ticket.TicketNumber;
+            _main.Session.StartUploadModifiedTickets();
+            WastedgeServer.WaitFor(() => TicketRepository.GetTicketWithSyncStatus(number).Sync.UploadTimeUTC != null);
+            PutOnScale(2340f);
+            vm = _main.EditTicket(number, "SCALE1", ScaleDirection.Outbound);
+            await vm.RecalculateTotalChargeAsync(false);
+
+            await _main.DownloadLatestTickets();
+            Assert.Contains(_main.LoadTicketDetails(number).Logs, e => e.Message == "Downloaded from server.");
+            vm.SaveAsCompleted();
+            _main.Session.StartUploadModifiedTickets();
+
+            WastedgeServer.WaitFor(() => TicketRepository.GetTicketWithSyncStatus(number).SyncStatus == SyncStatus.Synced);
+            Assert.Equal(TicketStatus.Completed, Assert.Single(_main.Session.Service.GetTickets(new[] { number })).Status);
+        }
+
+        [Fact]
         public async Task PaymentIsSavedWithTheTicket()
         {
             TicketViewModel vm = await WeighOut(await WeighIn("GW", 12340f));

@@ -176,7 +176,11 @@ namespace WeighbridgeModule.Repository
                     if (local != null)
                     {
                         d.Sync = local.Sync;
-                        d.RowVersion = local.RowVersion;
+                        // What the server stamped before this program's last upload of it is that upload coming back:
+                        // the insert trigger raises the row version by one, so it ends as it was and an open editor can still save.
+                        bool ownUpload = local.Sync.UploadTimeUTC != null && d.UpdateTimeStamp != null
+                            && d.UpdateTimeStamp.Value.ToUniversalTime() <= local.Sync.UploadTimeUTC;
+                        d.RowVersion = ownUpload ? local.RowVersion - 1 : local.RowVersion;
                         d.CompletedStatusConfirmedTimeUTC = local.CompletedStatusConfirmedTimeUTC;
                         d.TruckPlateNumber = string.IsNullOrEmpty(d.TruckPlateNumber) ? local.TruckPlateNumber : d.TruckPlateNumber;
                         d.CustomerName = string.IsNullOrEmpty(d.CustomerName) ? local.CustomerName : d.CustomerName;
