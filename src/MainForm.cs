@@ -256,6 +256,10 @@ namespace WeighbridgeModule
       {
         components.Dispose();
       }
+      if (disposing && _delaySearchTimer != null)
+      {
+        _delaySearchTimer.Dispose();
+      }
       base.Dispose(disposing);
     }
 
@@ -502,11 +506,14 @@ namespace WeighbridgeModule
 
     private void UpdateTicketItem(Ticket ticket)
     {
-      ListViewItem[] items = listViewTickets.Items.Find(ticket.TicketNumber, false);
+      // The list is virtual: its rows are the view model's tickets, drawn from them again when redrawn.
+      ListViewItem[] items = Enumerable.Range(0, ViewModel.Tickets.Count).Where(i => ViewModel.Tickets[i].TicketNumber == ticket.TicketNumber)
+        .Select(i => listViewTickets.Items[i]).ToArray();
       
       if (items.Length == 1)
       {
         UpdateTicketItem(items[0], ticket, items[0].Index);
+        listViewTickets.RedrawItems(items[0].Index, items[0].Index, false);
         return;
       }
 
@@ -652,12 +659,14 @@ namespace WeighbridgeModule
         return;
       }
       
-      TicketEditor form = new TicketEditor(ViewModel.EditTicket(ticketNum, sourceScaleId, sourceScaleDirection));
-      form.Text = "Edit a Ticket";
-      if (form.ShowDialog(this) == DialogResult.OK)
+      using (TicketEditor form = new TicketEditor(ViewModel.EditTicket(ticketNum, sourceScaleId, sourceScaleDirection)))
       {
-        Ticket ticket = ViewModel.LoadTicketDetails(form.ViewModel.Ticket.TicketNumber);
-        UpdateTicketItem(ticket);
+        form.Text = "Edit a Ticket";
+        if (form.ShowDialog(this) == DialogResult.OK)
+        {
+          Ticket ticket = ViewModel.LoadTicketDetails(form.ViewModel.Ticket.TicketNumber);
+          UpdateTicketItem(ticket);
+        }
       }
 
       ViewModel.Session.StartUploadModifiedTickets();
@@ -736,15 +745,17 @@ namespace WeighbridgeModule
         return;
       }
 
-      TruckSelectForm form = new TruckSelectForm();
-      form.Session = ViewModel.Session;
-      form.TruckNumber = ViewModel.Filter.TruckNumber;
-      if (form.ShowDialog(this) != DialogResult.OK)
+      using (TruckSelectForm form = new TruckSelectForm())
       {
-        return;
-      }
+        form.Session = ViewModel.Session;
+        form.TruckNumber = ViewModel.Filter.TruckNumber;
+        if (form.ShowDialog(this) != DialogResult.OK)
+        {
+          return;
+        }
 
-      AddNewTicket(form.TruckNumber);
+        AddNewTicket(form.TruckNumber);
+      }
     }
 
     private void AddNewTicket(string truckNumber)
@@ -761,16 +772,18 @@ namespace WeighbridgeModule
         {
           newVM.SetBooking(booking);
         }  
-        TicketEditor form = new TicketEditor(newVM);
-        form.Text = "Add a new Ticket";
-        if (form.ShowDialog(this) == DialogResult.OK)
+        using (TicketEditor form = new TicketEditor(newVM))
         {
-          if (!txtTruckNum.Text.Equals(truckNumber, StringComparison.OrdinalIgnoreCase))
+          form.Text = "Add a new Ticket";
+          if (form.ShowDialog(this) == DialogResult.OK)
           {
-            txtTruckNum.Text = string.Empty;
-          }
+            if (!txtTruckNum.Text.Equals(truckNumber, StringComparison.OrdinalIgnoreCase))
+            {
+              txtTruckNum.Text = string.Empty;
+            }
 
-          SearchLocalTicket(newVM.Ticket.TicketNumber).FireAndForget();
+            SearchLocalTicket(newVM.Ticket.TicketNumber).FireAndForget();
+          }
         }
 
         ViewModel.Session.StartUploadModifiedTickets();
@@ -809,6 +822,11 @@ namespace WeighbridgeModule
     {
       this.panelLeft.SuspendLayout();
 
+      // The dashboards of the last sign-in let go of their scales and cameras.
+      while (this.panelLeft.Controls.Count > 0)
+      {
+        this.panelLeft.Controls[0].Dispose();
+      }
       this.panelLeft.Controls.Clear();
 
       int height  = 0;
@@ -835,13 +853,15 @@ namespace WeighbridgeModule
       CameraView camera = e.Camera;
       camera.Camera.TakePhoto();
 
-      AnprForm anprForm = new AnprForm();
-      anprForm.ViewModel = ViewModel;
-      anprForm.Camera = camera.Camera;
-
-      if (anprForm.ShowDialog(this) == DialogResult.OK)
+      using (AnprForm anprForm = new AnprForm())
       {
-        OnPlateNumberDetected(anprForm.PlateNumber, anprForm.ShouldCreateNewTicket, camera.ScaleId, camera.ScaleDirection);
+        anprForm.ViewModel = ViewModel;
+        anprForm.Camera = camera.Camera;
+
+        if (anprForm.ShowDialog(this) == DialogResult.OK)
+        {
+          OnPlateNumberDetected(anprForm.PlateNumber, anprForm.ShouldCreateNewTicket, camera.ScaleId, camera.ScaleDirection);
+        }
       }
     }
 
@@ -921,8 +941,8 @@ namespace WeighbridgeModule
       form.AddAttachments(folder, string.Format("{0}*.*", dbFileNameOnly));
       form.AddAttachments(folder, "*.xml");
       form.AddAttachments(folder, "TicketNum.dat");
-      form.AddAttachments(folder + "\\Logs", "*.*");
-      form.AddAttachments(folder + "\\JasperFiles", "*.*");
+      form.AddAttachments(Path.Combine(folder, "Logs"), "*.*");
+      form.AddAttachments(Path.Combine(folder, "JasperFiles"), "*.*");
 
       form.ShowDialog();
     }
@@ -959,9 +979,11 @@ namespace WeighbridgeModule
       string defaultPrinter = viewModel.GetDefaultLinkedPrinter();
       if (preview || string.IsNullOrEmpty(defaultPrinter))
       {
-        WeighbridgeModule.JasperPrinting.PdfReviewForm form = new WeighbridgeModule.JasperPrinting.PdfReviewForm();
-        form.PdfFilename = docketFilename;
-        form.ShowDialog(this);
+        using (WeighbridgeModule.JasperPrinting.PdfReviewForm form = new WeighbridgeModule.JasperPrinting.PdfReviewForm())
+        {
+          form.PdfFilename = docketFilename;
+          form.ShowDialog(this);
+        }
         return;
       }
 
@@ -1061,11 +1083,13 @@ namespace WeighbridgeModule
     private void btnFindByBooking_Click(object sender, EventArgs e)
     {
       //find booking form
-      BookingSearchForm form = new BookingSearchForm();
-      form.Session = ViewModel.Session;
-      if (form.ShowDialog() == DialogResult.OK)
+      using (BookingSearchForm form = new BookingSearchForm())
       {
-        AddNewTicket(form.SelectedBooking.TruckNumber, null, ScaleDirection.Inbound, form.SelectedBooking);
+        form.Session = ViewModel.Session;
+        if (form.ShowDialog() == DialogResult.OK)
+        {
+          AddNewTicket(form.SelectedBooking.TruckNumber, null, ScaleDirection.Inbound, form.SelectedBooking);
+        }
       }
     }
 

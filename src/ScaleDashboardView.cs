@@ -42,6 +42,10 @@ namespace WeighbridgeModule
             labTitle.Text = ScaleSettings.Name;
             _scale = Device.Instance.FindScale(ScaleSettings.Id);
 
+            while (panelSubViews.Controls.Count > 0)
+            {
+                panelSubViews.Controls[0].Dispose();
+            }
             panelSubViews.Controls.Clear();
             foreach (ScaleDirectionSettings direction in new[] { ScaleSettings.Inbound, ScaleSettings.Outbound })
             {
@@ -109,7 +113,14 @@ namespace WeighbridgeModule
             // Raised on the scale's timer thread.
             if (IsHandleCreated)
             {
-                BeginInvoke(new Action(() => ShowWeight(e.Weight)));
+                try
+                {
+                    BeginInvoke(new Action(() => ShowWeight(e.Weight)));
+                }
+                catch (InvalidOperationException)
+                {
+                    // The handle was destroyed after the check, as the view is disposed on the UI thread.
+                }
             }
         }
 

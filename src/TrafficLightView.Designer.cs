@@ -13,6 +13,10 @@ namespace WeighbridgeModule {
             if (disposing && (components != null)) {
                 components.Dispose();
             }
+            if (disposing && Settings != null) {
+                GenLib.Utils.EventHelper.RemoveAllEventHandlersdSubscribedBySubscriber(GetLeftLight(), this);
+                GenLib.Utils.EventHelper.RemoveAllEventHandlersdSubscribedBySubscriber(GetRightLight(), this);
+            }
             base.Dispose(disposing);
         }
 

@@ -27,7 +27,9 @@ namespace WeighbridgeModule
                 _message = value;
                 labMessage.Text = value == null ? string.Empty : value.Message;
                 labMessage.ForeColor = value != null && value.MessageType == WarningMessageType.Critical ? Color.DarkRed : ForeColor;
+                Image old = picIcon.Image;
                 picIcon.Image = value == null ? null : GetIcon(value.MessageType);
+                old?.Dispose();
             }
         }
 

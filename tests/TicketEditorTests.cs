@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Concurrent;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using WeighbridgeModule.Config.Scale;
@@ -97,6 +99,69 @@ namespace WeighbridgeModule.Tests
             Assert.Equal(10000f, stored.WeightNet.AmountInKg);
             Assert.Equal(1650m, stored.CashPayment);
             Assert.True(stored.Paid);
+        }
+
+        [Theory]
+        [InlineData(false, "20", "100", 80, 20)]
+        [InlineData(true, "120", "", 0, 100)]
+        public void OverpaymentIsGivenBackSoThatThePartsMakeTheTotal(bool percent, string voucher, string card, decimal paidCard, decimal paidVoucher)
+        {
+            UI.Run(() =>
+            {
+                using (var payment = new PaymentForm { TicketNumber = "1", TotalChargeIncTax = 100m })
+                {
+                    payment.Show();
+                    UI.Field<RadioButton>(payment, "radVoucherPercent").Checked = percent;
+                    UI.Field<TextBox>(payment, "txtVoucher").Text = voucher;
+                    UI.Field<TextBox>(payment, "txtCard").Text = card;
+                    UI.Field<Button>(payment, "btnOK").PerformClick();
+
+                    Assert.Equal(0m, payment.PaidCashAmount);
+                    Assert.Equal(paidCard, payment.PaidCardAmount);
+                    Assert.Equal(paidVoucher, payment.PaidVoucherAmount);
+                }
+            });
+        }
+
+        /// <summary>
+        /// Keeps what is posted to it until the test runs it.
+        /// </summary>
+        private sealed class HeldContext : SynchronizationContext
+        {
+            public readonly BlockingCollection<Action> Posted = new BlockingCollection<Action>();
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                Posted.Add(() => d(state));
+            }
+        }
+
+        [Fact]
+        public async Task CustomerTypedWhileTheLastOneIsLookedUpIsKept()
+        {
+            MainViewModel main = await SignIn();
+            TicketViewModel vm = main.AddTicket("T100", null, ScaleDirection.None);
+
+            UI.Run(() =>
+            {
+                using (var editor = new TicketEditor(vm))
+                {
+                    editor.Show();
+                    var booking = UI.Field<BookingEditorView>(editor, "bookingEditor");
+                    SynchronizationContext ui = SynchronizationContext.Current;
+                    var held = new HeldContext();
+                    SynchronizationContext.SetSynchronizationContext(held);
+                    booking.LoadCustomerInfo();
+                    SynchronizationContext.SetSynchronizationContext(ui);
+
+                    UI.Field<TextBox>(booking, "txtCustomerNum").Text = "1002";
+                    booking.SaveDataToViewModel();
+                    held.Posted.Take()();
+
+                    Assert.Equal(1002m, vm.Ticket.CustomerNumber);
+                    Assert.Equal("Green Gardens Pty Ltd", vm.Ticket.CustomerName);
+                }
+            });
         }
     }
 }

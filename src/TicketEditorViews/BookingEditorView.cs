@@ -176,6 +176,11 @@ namespace WeighbridgeModule.TicketEditorViews
                 customer = vm.Session.Customers.FindCustomer(custNum, false);
             }
 
+            if (vm.Ticket.CustomerNumber.ToString("0.###") != custNum)
+            {
+                return; // The customer was changed while this one was looked up: the lookup of the new one shows it.
+            }
+
             vm.PONumberRequired = customer != null && customer.PurchaseOrderRequired;
             if (customer != null && !vm.CriticalFieldsReadOnly)
             {

@@ -83,7 +83,14 @@ namespace WeighbridgeModule.TicketEditorViews
             // Raised on the scale's timer thread.
             if (IsHandleCreated)
             {
-                BeginInvoke(new Action(UpdateTiles));
+                try
+                {
+                    BeginInvoke(new Action(UpdateTiles));
+                }
+                catch (InvalidOperationException)
+                {
+                    // The handle was destroyed after the check, as the view is disposed on the UI thread.
+                }
             }
         }
 

@@ -77,7 +77,16 @@ namespace WeighbridgeModule.TicketEditorViews
 
         private void btnOK_Click(object sender, EventArgs e)
         {
+            // The change is given from the cash; what the cash doesn't cover comes off the card, then off the voucher.
+            decimal overpaid = Math.Max(0m, _change - PaidCashAmount);
             PaidCashAmount = Math.Max(0m, PaidCashAmount - _change);
+            decimal offCard = Math.Min(PaidCardAmount, overpaid);
+            PaidCardAmount -= offCard;
+            overpaid -= offCard;
+            if (overpaid > 0)
+            {
+                PaidVoucherAmount -= VoucherInPercentage ? overpaid * 100 / TotalChargeIncTax : overpaid;
+            }
             TransactionId = DateTime.Now.ToString("yyyyMMddHHmmss");
             Receipt = string.Join("\n",
                 string.Format("Ticket #{0}", TicketNumber),

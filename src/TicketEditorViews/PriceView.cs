@@ -216,6 +216,7 @@ namespace WeighbridgeModule.TicketEditorViews
                 form.Controls.Add(txtDetails);
                 form.Shown += (a, b) => txtDetails.Select(0, 0);
                 form.ShowDialog(this);
+                txtDetails.Font.Dispose();
             }
         }
 

@@ -79,7 +79,11 @@ namespace WeighbridgeModule.TicketEditorViews
             }
 
             TicketViewModel subVm = ViewModel.EditSubTicket(index);
-            var result = new TicketEditor(subVm).ShowDialog(this);
+            DialogResult result;
+            using (var editor = new TicketEditor(subVm))
+            {
+                result = editor.ShowDialog(this);
+            }
             m_formLogger.LogUserAction(sender, "TicketEditor result: " + result);
 
             if (result == DialogResult.OK)

@@ -277,6 +277,7 @@ namespace WeighbridgeModule.TicketEditorViews
                 labTruckNum.Text += string.Format(" ({0})", ticket.TruckPlateNumber);
             }
 
+            labTruckTareWeight.ForeColor = Color.Black;
             if (_viewModel.TotalTareWeight.IsZero)
             {
                 labTruckTareWeight.Text = "N/A";
@@ -515,21 +516,23 @@ namespace WeighbridgeModule.TicketEditorViews
         /// <returns>true if pay success.</returns>
         private bool PayInFull(bool completeAfterPay)
         {
-            var paymentForm = new PaymentForm();
-            paymentForm.TicketNumber = ViewModel.TicketNumber;
-            paymentForm.TotalChargeIncTax = ViewModel.Ticket.GrandTotalChargeIncTax;
-
-            if (paymentForm.ShowDialog(this) == DialogResult.OK)
+            using (var paymentForm = new PaymentForm())
             {
-                ViewModel.PayAndSave(
-                    paymentForm.PaidVoucherAmount,
-                    paymentForm.VoucherInPercentage,
-                    paymentForm.PaidCashAmount,
-                    paymentForm.PaidCardAmount,
-                    paymentForm.TransactionId,
-                    paymentForm.Receipt,
-                    completeAfterPay);
-                return true;
+                paymentForm.TicketNumber = ViewModel.TicketNumber;
+                paymentForm.TotalChargeIncTax = ViewModel.Ticket.GrandTotalChargeIncTax;
+
+                if (paymentForm.ShowDialog(this) == DialogResult.OK)
+                {
+                    ViewModel.PayAndSave(
+                        paymentForm.PaidVoucherAmount,
+                        paymentForm.VoucherInPercentage,
+                        paymentForm.PaidCashAmount,
+                        paymentForm.PaidCardAmount,
+                        paymentForm.TransactionId,
+                        paymentForm.Receipt,
+                        completeAfterPay);
+                    return true;
+                }
             }
 
             return false;
@@ -700,12 +703,14 @@ namespace WeighbridgeModule.TicketEditorViews
             {
                 Logger.Info(LogSource, "Showing print preview.");
 
-                var frm = new PdfReviewForm();
-                frm.PdfFilename = pdfFilename;
+                using (var frm = new PdfReviewForm())
+                {
+                    frm.PdfFilename = pdfFilename;
 
-                // Note - dialog to support print option onPreview
-                if (frm.ShowDialog(this) == DialogResult.Cancel)
-                    return false;
+                    // Note - dialog to support print option onPreview
+                    if (frm.ShowDialog(this) == DialogResult.Cancel)
+                        return false;
+                }
             }
             else
             {
@@ -861,15 +866,17 @@ namespace WeighbridgeModule.TicketEditorViews
                 return;
             }
 
-            var child = new TicketEditor(ViewModel.AddSubTicket());
-            var result = (child.ShowDialog(this));
-            m_formLogger.LogUserAction(sender, "TicketEditor result: " + result);
-
-            if (result == DialogResult.OK)
+            using (var child = new TicketEditor(ViewModel.AddSubTicket()))
             {
-                ViewModel.Ticket.SubTickets.Add(child.ViewModel.Ticket);
-                UpdateExtraItemCount();
-                ViewModel.RecalculateTotalChargeAsync().FireAndForget();
+                var result = (child.ShowDialog(this));
+                m_formLogger.LogUserAction(sender, "TicketEditor result: " + result);
+
+                if (result == DialogResult.OK)
+                {
+                    ViewModel.Ticket.SubTickets.Add(child.ViewModel.Ticket);
+                    UpdateExtraItemCount();
+                    ViewModel.RecalculateTotalChargeAsync().FireAndForget();
+                }
             }
         }
 

@@ -240,14 +240,16 @@ namespace WeighbridgeModule.TicketEditorViews
             Button button = (Button)sender;
 
 
-            ManualWeightInputForm w = new ManualWeightInputForm();
-            w.StartPosition = FormStartPosition.Manual;
-            w.Location = button.PointToScreen(new System.Drawing.Point(button.Width - w.Width, button.Height + 2));
-            w.Weight = ViewModel.Ticket.WeightIn.ConvertTo(ViewModel.Ticket.GetBillingUnitForWeight());
-
-            if (w.ShowDialog(this) == DialogResult.OK)
+            using (ManualWeightInputForm w = new ManualWeightInputForm())
             {
-                ViewModel.UseManualWeightIn(w.Weight);
+                w.StartPosition = FormStartPosition.Manual;
+                w.Location = button.PointToScreen(new System.Drawing.Point(button.Width - w.Width, button.Height + 2));
+                w.Weight = ViewModel.Ticket.WeightIn.ConvertTo(ViewModel.Ticket.GetBillingUnitForWeight());
+
+                if (w.ShowDialog(this) == DialogResult.OK)
+                {
+                    ViewModel.UseManualWeightIn(w.Weight);
+                }
             }
         }
 
@@ -255,14 +257,16 @@ namespace WeighbridgeModule.TicketEditorViews
         {
             Button button = (Button)sender;
 
-            ManualWeightInputForm w = new ManualWeightInputForm();
-            w.StartPosition = FormStartPosition.Manual;                        
-            w.Location = button.PointToScreen(new System.Drawing.Point(button.Width - w.Width, button.Height + 2));
-            w.Weight = ViewModel.Ticket.WeightOut.ConvertTo(ViewModel.Ticket.GetBillingUnitForWeight());
-
-            if (w.ShowDialog(this) == DialogResult.OK)
+            using (ManualWeightInputForm w = new ManualWeightInputForm())
             {
-                ViewModel.UseManualWeightOut(w.Weight);
+                w.StartPosition = FormStartPosition.Manual;                        
+                w.Location = button.PointToScreen(new System.Drawing.Point(button.Width - w.Width, button.Height + 2));
+                w.Weight = ViewModel.Ticket.WeightOut.ConvertTo(ViewModel.Ticket.GetBillingUnitForWeight());
+
+                if (w.ShowDialog(this) == DialogResult.OK)
+                {
+                    ViewModel.UseManualWeightOut(w.Weight);
+                }
             }
         }
 
@@ -270,13 +274,15 @@ namespace WeighbridgeModule.TicketEditorViews
         {
             Button button = (Button)sender;
 
-            TareWeightForm w = new TareWeightForm();
-            w.StartPosition = FormStartPosition.Manual;
-            w.Location = button.PointToScreen(new System.Drawing.Point(button.Width - w.Width, button.Height + 2));
-            w.ViewModel = ViewModel;
-            if (w.ShowDialog(this) == DialogResult.OK || w.TareWeightUpdated)
+            using (TareWeightForm w = new TareWeightForm())
             {
-                _viewModel.UseTruckTareWeight();
+                w.StartPosition = FormStartPosition.Manual;
+                w.Location = button.PointToScreen(new System.Drawing.Point(button.Width - w.Width, button.Height + 2));
+                w.ViewModel = ViewModel;
+                if (w.ShowDialog(this) == DialogResult.OK || w.TareWeightUpdated)
+                {
+                    _viewModel.UseTruckTareWeight();
+                }
             }
         }
     }
