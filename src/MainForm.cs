@@ -733,7 +733,11 @@ namespace WeighbridgeModule
        for (int i = 0; i < listViewTickets.Items.Count; i++)
        {
         ListViewItem item = listViewTickets.Items[i];
-        item.Selected = ids != null && ids.Contains(item.Name);
+        bool selected = ids != null && ids.Contains(item.Name);
+        if (item.Selected != selected) // Under Mono, unselecting a virtual item that isn't selected throws.
+        {
+          item.Selected = selected;
+        }
         
        }
     }
