@@ -93,6 +93,7 @@ namespace WeighbridgeModule
             catch (Exception ex)
             {
                 Logger.Error(LogSource, string.Format("Failed to init database: {0}", ex.Message));
+                Close();
                 return false;
             }
 

@@ -198,6 +198,9 @@ namespace WeighbridgeModule
                 if (y < 100)
                     y += 2000; // 2 digits Y assume 21st century
 
+                if (y < 1 || y > 9999 || m < 1 || m > 12 || d < 1 || d > DateTime.DaysInMonth(y, m))
+                    return null; // Not a day of the calendar.
+
                 return new DateTime(y, m, d, 0, 0, 0, DateTimeKind.Local);
             }
             return null;

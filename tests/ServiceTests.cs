@@ -131,6 +131,8 @@ namespace WeighbridgeModule.Tests
             WastedgeServer.WaitFor(() => TicketRepository.GetTicketDetails(ticket.TicketNumber).Photos.All(e => e.SyncStatus == SyncStatus.Synced)
                 && TicketRepository.GetTicketWithSyncStatus(ticket.TicketNumber).SyncStatus == SyncStatus.Synced);
 
+            Assert.Single(Assert.Single(session.Service.GetTickets(new[] { ticket.TicketNumber })).Photos);
+
             Ticket downloaded = await DownloadAgain(ticket.TicketNumber);
 
             Assert.Equal(TicketStatus.Open, downloaded.Status);

@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using GenLib.Periphery.Scale;
 using WeighbridgeModule.Model;
 using WeighbridgeModule.Repository;
+using WeighbridgeModule.ViewModel;
 using Xunit;
 
 namespace WeighbridgeModule.Tests
@@ -75,6 +78,45 @@ namespace WeighbridgeModule.Tests
 
             Assert.Equal(expected, charge.TotalChargeExcTax);
             Assert.Equal(0.1m, ticket.TaxRate);
+        }
+
+        [Fact]
+        public async Task MostSpecificPriceIsTakenWhateverItsOrder()
+        {
+            Ticket ticket = NewTicket("T100", 5000f, 1000f);
+            ticket.WasteType = "GW";
+            ticket.ContainerType = "BULK";
+            BillingRepository.SaveBillingInfoList(new List<BillingInfo>
+            {
+                new BillingInfo { PriceCode = "SITE", SiteNumber = ticket.SiteNumber, WasteType = "GW", ServiceFunction = ticket.ServiceFunction, CustomerNumber = ticket.CustomerNumber },
+                new BillingInfo { PriceCode = "BULK", SiteNumber = "0", WasteType = "GW", ContainerType = "BULK", ServiceFunction = ticket.ServiceFunction, CustomerNumber = ticket.CustomerNumber },
+            });
+
+            Assert.Equal("SITE", (await _session.GetCustomerMaterialPriceAsync(ticket, false)).PriceCode);
+        }
+
+        [Fact]
+        public void SubLocationsOfASiteNumberedFromAThousandAreListed()
+        {
+            Program.InstallationSettings.SiteNumber = "1000";
+            SessionRepository.SaveVendors(new List<Vendor>
+            {
+                new Vendor { Id = "1000", VendorNumber = 1000m, Name = "Big Landfill", Classification = VendorClassification.TipSite },
+                new Vendor { Id = "1000.001", VendorNumber = 1000.001m, Name = "Cell 1", Classification = VendorClassification.SubLocation },
+            });
+
+            _session.LoadVendors();
+
+            Assert.Equal(new[] { "Big Landfill", "Cell 1" }, _session.SubLocations.Select(e => e.Name));
+            Assert.Equal(new[] { "Big Landfill", "Cell 1" }, _session.GetSubLocations(null).Select(e => e.Name));
+        }
+
+        [Fact]
+        public void UploadStatusCountsTheHoursOfEachDay()
+        {
+            _session.LastUploadTimeUTC = DateTime.UtcNow.AddHours(-26);
+
+            Assert.StartsWith("Uploaded 26 hours ", new MainViewModel(_session).UploadStatusText);
         }
 
         [Fact]

@@ -71,6 +71,29 @@ namespace WeighbridgeModule.Tests
         }
 
         [Fact]
+        public async Task TicketWhoseUploadFailedKeepsItsChangesWhenDownloaded()
+        {
+            TicketViewModel vm = await WeighIn("GW", 12340f);
+            vm.Save();
+            string number = vm.Ticket.TicketNumber;
+            _main.Session.StartUploadModifiedTickets();
+            WastedgeServer.WaitFor(() => TicketRepository.GetTicketWithSyncStatus(number).SyncStatus == SyncStatus.Synced);
+            PutOnScale(2340f);
+            vm = _main.EditTicket(number, "SCALE1", ScaleDirection.Outbound);
+            await vm.RecalculateTotalChargeAsync(false);
+            vm.SaveAsCompleted();
+            Ticket failed = _main.LoadTicketDetails(number);
+            failed.Sync.LastError = "Unable to connect to the remote server";
+            TicketRepository.SaveTicketsWithoutChecking(failed);
+
+            await _main.Session.GetLatestTickets();
+
+            Ticket stored = _main.LoadTicketDetails(number);
+            Assert.Equal(TicketStatus.Completed, stored.Status);
+            Assert.Equal(SyncStatus.ErrorOccured, stored.SyncStatus);
+        }
+
+        [Fact]
         public async Task PaymentIsSavedWithTheTicket()
         {
             TicketViewModel vm = await WeighOut(await WeighIn("GW", 12340f));

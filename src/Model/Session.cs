@@ -918,7 +918,7 @@ namespace WeighbridgeModule.Model
             {
                 this._subLocations.Add(myTipSite);
                 this._subLocations.AddRange(list.FindAll(
-                    e => e.Classification == VendorClassification.SubLocation && e.VendorNumber.ToString().StartsWith(myTipSiteNum.ToString("N0") + ".")));
+                    e => e.Classification == VendorClassification.SubLocation && e.VendorNumber.ToString().StartsWith(myTipSiteNum.ToString("0") + ".")));
             }
 
         }
@@ -937,7 +937,7 @@ namespace WeighbridgeModule.Model
             decimal myTipSiteNum;
             if (decimal.TryParse(Program.InstallationSettings.SiteNumber, out myTipSiteNum))
             {
-                subLocPrefix = string.Format("{0:N0}.", myTipSiteNum);
+                subLocPrefix = string.Format("{0:0}.", myTipSiteNum);
             }
 
             List<Vendor> ret = new List<Vendor>();

@@ -65,7 +65,12 @@ namespace WeighbridgeModule.Repository
             {
                 if (MatchPrice(customerNum, ticket, item))
                 {
-                    if (billingInfo == null || string.Compare(billingInfo.SiteNumber, item.SiteNumber) < 0 || billingInfo.CustomerNumber < item.CustomerNumber || string.Compare(billingInfo.ContainerType, item.ContainerType) < 0 || billingInfo.HaulerNumber < item.HaulerNumber || (billingInfo.EffectiveDate < item.EffectiveDate))
+                    // The most specific price: by site, then customer, container, hauler, and the latest effective date.
+                    int more = billingInfo == null ? 1 : string.Compare(item.SiteNumber, billingInfo.SiteNumber);
+                    if (more == 0) more = item.CustomerNumber.CompareTo(billingInfo.CustomerNumber);
+                    if (more == 0) more = string.Compare(item.ContainerType, billingInfo.ContainerType);
+                    if (more == 0) more = item.HaulerNumber.CompareTo(billingInfo.HaulerNumber);
+                    if (more > 0 || (more == 0 && billingInfo.EffectiveDate < item.EffectiveDate))
                     {
                         billingInfo = item;
                     }

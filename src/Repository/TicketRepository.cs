@@ -166,7 +166,8 @@ namespace WeighbridgeModule.Repository
                 foreach (var d in tickets)
                 {
                     var local = GetTicketWithSyncStatus(d.TicketNumber);
-                    if (local != null && local.Sync.Status == SyncStatus.LocalModified)
+                    // A local ticket whose last upload failed still has its changes to upload.
+                    if (local != null && (local.Sync.Status == SyncStatus.LocalModified || local.Sync.Status == SyncStatus.ErrorOccured))
                     {
                         local.Merge(d);
                         SaveOne(local, false);

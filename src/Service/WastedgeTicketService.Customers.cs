@@ -48,7 +48,7 @@ namespace WeighbridgeModule.Service
             if (custNumbers == null || custNumbers.Count == 0)
                 return new List<Customer>();
 
-            return QueryCustomers(string.Format(_defaultCultureInfo, "cust_number IN ({0})", string.Join(",", custNumbers)));
+            return QueryCustomers(string.Format(_defaultCultureInfo, "cust_number IN ({0})", string.Join(",", custNumbers.ConvertAll(e => e.ToString(_defaultCultureInfo)))));
         }
 
         public Customer GetCustomer(decimal custNumber)

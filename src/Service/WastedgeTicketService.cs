@@ -1129,6 +1129,10 @@ namespace WeighbridgeModule.Service
                 photo.DownloadLink = Convert.ToString(child["DownloadLink"]);
                 photo.FileName = Convert.ToString(child["DocName"]);
                 photo.Description = Convert.ToString(child["Comment"]);
+                if (cachedPhotos.Exists(e => e.FileName == photo.FileName))
+                {
+                    continue; // Downloaded or taken here before: the cached photo stands for it.
+                }
                 
                 photo.Sync.DownloadTimeUTC = new DateTime?(DateTime.UtcNow);
                 

@@ -514,7 +514,7 @@ namespace WeighbridgeModule.ViewModel
             {
                 return string.Format("{0} hour {1} min ago ({2})", ts.Hours, ts.Minutes, localTimeStr);
             }
-            return string.Format("{0} hours {1} min ago ({2})", ts.Hours, ts.Minutes, localTimeStr);
+            return string.Format("{0} hours {1} min ago ({2})", (int)ts.TotalHours, ts.Minutes, localTimeStr);
         }
 
         public string UploadingStatusText

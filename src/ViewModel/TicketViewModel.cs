@@ -2526,6 +2526,7 @@ namespace WeighbridgeModule.ViewModel
             if (!GetTruckScaleAndDirection())
             {
                 Logger.Warn(LogSource, string.Format("Unable to determine truck's scale id or direction. No traffic light will be switched."));
+                return;
             }
 
             Logger.Info(LogSource, string.Format("Truck scale id: {0}, direction: {1}",

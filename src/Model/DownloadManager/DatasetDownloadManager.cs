@@ -97,6 +97,7 @@ namespace WeighbridgeModule.Model.DownloadManager
         private readonly Func<bool> _loadFromCache;
         private readonly Action<DatasetDownloader> _download;
         private CancellationToken _token;
+        private readonly object _downloadLock = new object();
 
         /// <param name="loadFromCache">Loads the cached data and tells whether there is any.</param>
         /// <param name="download">Downloads the data into the cache.</param>
@@ -153,11 +154,14 @@ namespace WeighbridgeModule.Model.DownloadManager
 
         internal void Download(CancellationToken token)
         {
-            if (IsDownloading)
-                return;
+            lock (_downloadLock)
+            {
+                if (IsDownloading)
+                    return;
 
+                IsDownloading = true;
+            }
             _token = token;
-            IsDownloading = true;
             ReportProgress("Downloading...");
             try
             {
