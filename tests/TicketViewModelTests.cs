@@ -22,11 +22,16 @@ namespace WeighbridgeModule.Tests
         }
 
         /// <summary>
-        /// The saved ticket opened again and weighed out on the scale, 10 t of general waste.
+        /// The saved (and, if asked, uploaded) ticket opened again and weighed out on the scale, 10 t of general waste.
         /// </summary>
-        private async Task<TicketViewModel> WeighOut(TicketViewModel vm)
+        private async Task<TicketViewModel> WeighOut(TicketViewModel vm, bool uploadFirst = false)
         {
             vm.Save();
+            if (uploadFirst)
+            {
+                _main.Session.StartUploadModifiedTickets();
+                WastedgeServer.WaitFor(() => TicketRepository.GetTicketWithSyncStatus(vm.Ticket.TicketNumber).Sync.UploadTimeUTC != null);
+            }
             PutOnScale(2340f);
             vm = _main.EditTicket(vm.Ticket.TicketNumber, "SCALE1", ScaleDirection.Outbound);
             await vm.RecalculateTotalChargeAsync(false);
@@ -52,14 +57,8 @@ namespace WeighbridgeModule.Tests
         [Fact]
         public async Task UploadedTicketDownloadedAgainWhileOpenIsCompleted()
         {
-            TicketViewModel vm = await WeighIn("GW", 12340f);
-            vm.Save();
+            TicketViewModel vm = await WeighOut(await WeighIn("GW", 12340f), true);
             string number = vm.Ticket.TicketNumber;
-            _main.Session.StartUploadModifiedTickets();
-            WastedgeServer.WaitFor(() => TicketRepository.GetTicketWithSyncStatus(number).Sync.UploadTimeUTC != null);
-            PutOnScale(2340f);
-            vm = _main.EditTicket(number, "SCALE1", ScaleDirection.Outbound);
-            await vm.RecalculateTotalChargeAsync(false);
 
             await _main.DownloadLatestTickets();
             Assert.Contains(_main.LoadTicketDetails(number).Logs, e => e.Message == "Downloaded from server.");
@@ -73,14 +72,8 @@ namespace WeighbridgeModule.Tests
         [Fact]
         public async Task TicketWhoseUploadFailedKeepsItsChangesWhenDownloaded()
         {
-            TicketViewModel vm = await WeighIn("GW", 12340f);
-            vm.Save();
+            TicketViewModel vm = await WeighOut(await WeighIn("GW", 12340f), true);
             string number = vm.Ticket.TicketNumber;
-            _main.Session.StartUploadModifiedTickets();
-            WastedgeServer.WaitFor(() => TicketRepository.GetTicketWithSyncStatus(number).SyncStatus == SyncStatus.Synced);
-            PutOnScale(2340f);
-            vm = _main.EditTicket(number, "SCALE1", ScaleDirection.Outbound);
-            await vm.RecalculateTotalChargeAsync(false);
             vm.SaveAsCompleted();
             Ticket failed = _main.LoadTicketDetails(number);
             failed.Sync.LastError = "Unable to connect to the remote server";
