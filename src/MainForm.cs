@@ -937,18 +937,19 @@ namespace WeighbridgeModule
       string folder = Program.AppDataPath;
       string dbFileNameOnly = Path.GetFileNameWithoutExtension(Program.DatabaseFilename);
 
-      SendDiagForm form = new SendDiagForm()
+      using (SendDiagForm form = new SendDiagForm()
       {
         Subject = string.Format("{0} logs from \"{1}\"", "WeighbridgeModel", Program.InstallationSettings.Company)
-      };
+      })
+      {
+        form.AddAttachments(folder, string.Format("{0}*.*", dbFileNameOnly));
+        form.AddAttachments(folder, "*.xml");
+        form.AddAttachments(folder, "TicketNum.dat");
+        form.AddAttachments(Path.Combine(folder, "Logs"), "*.*");
+        form.AddAttachments(Path.Combine(folder, "JasperFiles"), "*.*");
 
-      form.AddAttachments(folder, string.Format("{0}*.*", dbFileNameOnly));
-      form.AddAttachments(folder, "*.xml");
-      form.AddAttachments(folder, "TicketNum.dat");
-      form.AddAttachments(Path.Combine(folder, "Logs"), "*.*");
-      form.AddAttachments(Path.Combine(folder, "JasperFiles"), "*.*");
-
-      form.ShowDialog();
+        form.ShowDialog();
+      }
     }
 
     private void diagnosticsToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1080,8 +1081,10 @@ namespace WeighbridgeModule
     
     private void btnSummary_Click(object sender, EventArgs e)
     {
-      SummaryForm form = new SummaryForm();
-      form.ShowDialog(this);
+      using (SummaryForm form = new SummaryForm())
+      {
+        form.ShowDialog(this);
+      }
     }
 
     private void btnFindByBooking_Click(object sender, EventArgs e)

@@ -727,10 +727,12 @@ namespace WeighbridgeModule.TicketEditorViews
 
         private void btnLogs_Click(object sender, EventArgs e)
         {
-            var viewer = new LogsViewer();
-            viewer.Logs = ViewModel.Ticket.Logs;
-            viewer.Receipts = ViewModel.Ticket.Receipts;
-            viewer.ShowDialog(this);
+            using (var viewer = new LogsViewer())
+            {
+                viewer.Logs = ViewModel.Ticket.Logs;
+                viewer.Receipts = ViewModel.Ticket.Receipts;
+                viewer.ShowDialog(this);
+            }
         }
 
         private void btnMore_Click(object sender, EventArgs e)
@@ -793,19 +795,21 @@ namespace WeighbridgeModule.TicketEditorViews
         {
             // Show form -> set new value.
 
-            var frm = new TruckSelectForm();
-            frm.Session = ViewModel.Session;
-            frm.TruckNumber = ViewModel.Ticket.TruckNumber;
-
-            var result = frm.ShowDialog(this);
-            m_formLogger.LogUserAction(sender, "Form result: " + result);
-
-            if (result != DialogResult.OK)
+            using (var frm = new TruckSelectForm())
             {
-                return;
-            }
+                frm.Session = ViewModel.Session;
+                frm.TruckNumber = ViewModel.Ticket.TruckNumber;
 
-            ViewModel.SetTruckNumber(frm.TruckNumber);
+                var result = frm.ShowDialog(this);
+                m_formLogger.LogUserAction(sender, "Form result: " + result);
+
+                if (result != DialogResult.OK)
+                {
+                    return;
+                }
+
+                ViewModel.SetTruckNumber(frm.TruckNumber);
+            }
 
             // Refresh the GUI.
             RefreshView();
@@ -821,20 +825,22 @@ namespace WeighbridgeModule.TicketEditorViews
         {
             var btn = (Button)sender;
 
-            var frm = new ModifyDateForm();
-            frm.OriginalTime = ViewModel.Ticket.GenerationTime.Value;
-            frm.StartPosition = FormStartPosition.Manual;
-            frm.Location = btn.PointToScreen(new Point(btn.Width - frm.Width, btn.Height + 2));
-
-            var result = frm.ShowDialog(this);
-            m_formLogger.LogUserAction(sender, "Form result: " + result);
-
-            if (result != DialogResult.OK)
+            using (var frm = new ModifyDateForm())
             {
-                return;
-            }
+                frm.OriginalTime = ViewModel.Ticket.GenerationTime.Value;
+                frm.StartPosition = FormStartPosition.Manual;
+                frm.Location = btn.PointToScreen(new Point(btn.Width - frm.Width, btn.Height + 2));
 
-            ViewModel.ModifyCreateTime(frm.NewTime);
+                var result = frm.ShowDialog(this);
+                m_formLogger.LogUserAction(sender, "Form result: " + result);
+
+                if (result != DialogResult.OK)
+                {
+                    return;
+                }
+
+                ViewModel.ModifyCreateTime(frm.NewTime);
+            }
 
             // Refresh the GUI.
             RefreshView();
@@ -847,11 +853,13 @@ namespace WeighbridgeModule.TicketEditorViews
 
         private void btnExtraItemList_Click(object sender, EventArgs e)
         {
-            var frm = new SubTicketList();
-            frm.ViewModel = ViewModel;
+            using (var frm = new SubTicketList())
+            {
+                frm.ViewModel = ViewModel;
 
-            var result = frm.ShowDialog(this);
-            m_formLogger.LogUserAction(sender, "Form result: " + result);
+                var result = frm.ShowDialog(this);
+                m_formLogger.LogUserAction(sender, "Form result: " + result);
+            }
 
             UpdateExtraItemCount();
             ViewModel.RecalculateTotalChargeAsync().FireAndForget();
