@@ -51,8 +51,7 @@ namespace WeighbridgeModule.ViewModel
             {
                 using (StreamReader reader = new StreamReader(_lastUserFilename))
                 {
-                    XmlSerializer serializer = LastUserSerializer;
-                    lastUser = serializer.Deserialize(reader) as User;
+                    lastUser = LastUserSerializer.Deserialize(reader) as User;
                 }
             }
             catch(Exception ex)
@@ -68,8 +67,7 @@ namespace WeighbridgeModule.ViewModel
             {
                 using (StreamWriter writer = new StreamWriter(_lastUserFilename))
                 {
-                    XmlSerializer serializer = LastUserSerializer;
-                    serializer.Serialize(writer, this.User);
+                    LastUserSerializer.Serialize(writer, this.User);
                 }
             }
             catch(IOException ex)
@@ -233,7 +231,7 @@ namespace WeighbridgeModule.ViewModel
         {
             this._autoRefreshTimer = new System.Windows.Forms.Timer();
             this._autoRefreshTimer.Interval = 60000;
-            this._autoRefreshTimer.Tick += async (a, b) =>
+            this._autoRefreshTimer.Tick += async (sender, e) =>
             {
                 Logger.Info(LogSource, "Auto refreshing...");
                 await this.DownloadLatestTickets();
@@ -257,28 +255,28 @@ namespace WeighbridgeModule.ViewModel
 
         private void CheckWarning()
         {
-            int nerrCount = 0;
-            int errCount = 0;
+            int errorCount = 0;
+            int criticalErrorCount = 0;
 
             foreach (Model.Ticket t in _tickets)
             {
                 if (!string.IsNullOrEmpty(t.Sync.LastError))
                 {
-                    nerrCount++;
+                    errorCount++;
                     if (t.Sync.LastErrorIsCritical)
                     {
-                        errCount++;
+                        criticalErrorCount++;
                     }
                 }
             }
 
-            if (errCount > 0)
+            if (criticalErrorCount > 0)
             {
-                SetWarningMessage(string.Format("Critical error occured while uploading tickets.", errCount), WarningMessageType.Critical);
+                SetWarningMessage(string.Format("Critical error occured while uploading tickets.", criticalErrorCount), WarningMessageType.Critical);
             }
-            else if (nerrCount > 0)
+            else if (errorCount > 0)
             {
-                SetWarningMessage(string.Format("Error occured while uploading tickets.", nerrCount), WarningMessageType.Warning);
+                SetWarningMessage(string.Format("Error occured while uploading tickets.", errorCount), WarningMessageType.Warning);
             }
             else
             {
@@ -465,7 +463,7 @@ namespace WeighbridgeModule.ViewModel
         {
             if (ticketNum == null) return null;
 
-            Ticket t = LoadTicketDetails(ticketNum.ToString());
+            Ticket t = LoadTicketDetails(ticketNum);
             TicketViewModel ticketVM = new TicketViewModel(this.Session, t)
             {
                 SelectedScaleId = anprScaleId,
@@ -483,7 +481,7 @@ namespace WeighbridgeModule.ViewModel
             get
             {
                 DateTime? lastUploadTime = this.Session.LastUploadTimeUTC;
-                if (lastUploadTime == null || !lastUploadTime.HasValue)
+                if (!lastUploadTime.HasValue)
                 {
                     return "No upload yet.";
                 }

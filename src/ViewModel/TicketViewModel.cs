@@ -63,13 +63,11 @@ namespace WeighbridgeModule.ViewModel
 
         private TicketViewModel GetSubTicketViewModel(Ticket subTicket)
         {
-            TicketViewModel mainVm = this;
-
             TicketViewModel vm = new TicketViewModel(Session, subTicket)
             {
-                SelectedScaleId = mainVm.SelectedScaleId,
-                AnprScaleId = mainVm.AnprScaleId,
-                AnprScaleDirection = mainVm.AnprScaleDirection,
+                SelectedScaleId = this.SelectedScaleId,
+                AnprScaleId = this.AnprScaleId,
+                AnprScaleDirection = this.AnprScaleDirection,
                 MasterTicketIsPaid = this.Ticket.Paid
             };
 
@@ -245,7 +243,7 @@ namespace WeighbridgeModule.ViewModel
         {
             if (!string.IsNullOrEmpty(ticket.TicketNumber))
             {
-                return ticket.TicketNumber.ToString();
+                return ticket.TicketNumber;
             }
             else
             {
@@ -463,12 +461,12 @@ namespace WeighbridgeModule.ViewModel
         {
             if (string.IsNullOrEmpty(contType) || truck == null) return true;
 
-            string[] array = new string[] { };
+            string[] containerTypes = new string[] { };
             if (!string.IsNullOrEmpty(truck.ContainerTypes))
-                array = truck.ContainerTypes.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                containerTypes = truck.ContainerTypes.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 
             //if the truck profile has set no container type, means don't limit on that truck, otherwise do a matching with the truck's container type
-            if (array.Length > 0 && !array.Contains<string>(contType)) return false;
+            if (containerTypes.Length > 0 && !containerTypes.Contains<string>(contType)) return false;
 
             return true;
         }
@@ -501,8 +499,7 @@ namespace WeighbridgeModule.ViewModel
         {
             get
             {
-                bool enabled = WasteTypeEnabled && !this.Ticket.IsSubTicket;
-                return enabled;
+                return WasteTypeEnabled && !this.Ticket.IsSubTicket;
             }
         }
         public bool BookingAndCustomerEnabled
@@ -1205,12 +1202,12 @@ namespace WeighbridgeModule.ViewModel
                     EventHelper.RemoveAllEventHandlersdSubscribedBySubscriber(scaleOld, this);
                 }
 
-                ScaleDevice netScale = Device.Instance.FindScale(this._selectedScaleId);
+                ScaleDevice scaleNew = Device.Instance.FindScale(this._selectedScaleId);
 
-                if (netScale != null)
+                if (scaleNew != null)
                 {
-                    netScale.WeightUpdated += SelectedScale_WeightUpdated;
-                    this.UpdateWeightWithLiveData(netScale.LatestWeight.Weight, netScale.Id);
+                    scaleNew.WeightUpdated += SelectedScale_WeightUpdated;
+                    this.UpdateWeightWithLiveData(scaleNew.LatestWeight.Weight, scaleNew.Id);
                 }
 
                 if (this.SelectedScaleIdChanged != null)
@@ -1221,8 +1218,8 @@ namespace WeighbridgeModule.ViewModel
         }
         private void SelectedScale_WeightUpdated(object sender, WeightUpdatedEventArgs e)
         {
-            ScaleDevice replacedBy = sender as ScaleDevice;
-            UpdateWeightWithLiveData(e.Weight, replacedBy.Id);
+            ScaleDevice scale = sender as ScaleDevice;
+            UpdateWeightWithLiveData(e.Weight, scale.Id);
         }
 
         private void UpdateWeightWithLiveData( WeightData weight, string scaleId)
@@ -1348,7 +1345,7 @@ namespace WeighbridgeModule.ViewModel
             float val;
             if (float.TryParse(s, out val))
             {
-                weight = new WeightData((float)val, uom);
+                weight = new WeightData(val, uom);
                 return true;
             }
 
@@ -1446,43 +1443,43 @@ namespace WeighbridgeModule.ViewModel
             {
                 if (Ticket.WeightIn.IsZero)
                 {
-                    ValidationResultItem item2 = new ValidationResultItem(ValidationResultType.Error,
+                    ValidationResultItem item = new ValidationResultItem(ValidationResultType.Error,
                         "WeightInText", "Weight In is invalid.");
-                    resultForCompleting.Add(item2);
-                    resultForSaving.Add(item2);
+                    resultForCompleting.Add(item);
+                    resultForSaving.Add(item);
                 }
 
                 if (Ticket.WeightOut.IsZero)
                 {
-                    ValidationResultItem item2 = new ValidationResultItem(ValidationResultType.Error,
+                    ValidationResultItem item = new ValidationResultItem(ValidationResultType.Error,
                         "WeightOutText", "Weight Out is invalid.");
-                    resultForCompleting.Add(item2);
+                    resultForCompleting.Add(item);
                 }
 
                 if (Ticket.WeightIn.AmountInKg == Ticket.WeightOut.AmountInKg)
                 {
-                    ValidationResultItem item2 = new ValidationResultItem(ValidationResultType.Error,
+                    ValidationResultItem item = new ValidationResultItem(ValidationResultType.Error,
                         "WeightOutText", "Weight In and Weight Out cannot be the same.");
-                    resultForCompleting.Add(item2);
-                    resultForSaving.Add(item2);
+                    resultForCompleting.Add(item);
+                    resultForSaving.Add(item);
                 }
 
                 if (Ticket.WeightNet.Amount < 0f)
                 {
                     // might be okay when saved in Open status, but not okay in Completed status
-                    ValidationResultItem item2 = new ValidationResultItem(ValidationResultType.Error,
+                    ValidationResultItem item = new ValidationResultItem(ValidationResultType.Error,
                         "WeightNet", "Net Weight is invalid.");
-                    resultForCompleting.Add(item2);
-                    resultForSaving.Add(item2);
+                    resultForCompleting.Add(item);
+                    resultForSaving.Add(item);
                 }
 
                 // Gross weight exceeds truck's maximum weight allowance?
                 if (GrossWeightExceedsMax)
                 {
-                    ValidationResultItem item2 = new ValidationResultItem(ValidationResultType.Warning, "WeightGross",
+                    ValidationResultItem item = new ValidationResultItem(ValidationResultType.Warning, "WeightGross",
                         "Gross Weight exceeds the truck's max weight (" + FormatWeightText(new WeightData(Convert.ToSingle(this.Truck.MaximumWeight))) + ").");
-                    resultForCompleting.Add(item2);
-                    resultForSaving.Add(item2);
+                    resultForCompleting.Add(item);
+                    resultForSaving.Add(item);
                 }
             }
             else
@@ -1922,7 +1919,7 @@ namespace WeighbridgeModule.ViewModel
 
         private void AppendBillingInfoDetails(BillingInfo info)
         {
-            StringBuilder text = this._billingDetails;
+            StringBuilder details = this._billingDetails;
 
             if (info == null)
             {
@@ -1932,17 +1929,17 @@ namespace WeighbridgeModule.ViewModel
                 info.MinWeight = Ticket.BillingMinWeight;
                 info.TaxRate = Ticket.TaxRate;
 
-                text.AppendLine("Billing info in the ticket:");
+                details.AppendLine("Billing info in the ticket:");
             }
             else
             {
-                text.AppendLine(FormatField("- Site: ", (string.IsNullOrEmpty(info.SiteNumber) || info.SiteNumber == "0") ? "Any" : info.SiteNumber));
-                text.AppendLine(FormatField("- Conatiner: ", string.IsNullOrEmpty(info.ContainerType) ? "Any" : info.ContainerType));
-                text.AppendLine(FormatField("- Waste Type: ", string.IsNullOrEmpty(info.WasteType) ? "Any" : info.WasteType));
+                details.AppendLine(FormatField("- Site: ", (string.IsNullOrEmpty(info.SiteNumber) || info.SiteNumber == "0") ? "Any" : info.SiteNumber));
+                details.AppendLine(FormatField("- Conatiner: ", string.IsNullOrEmpty(info.ContainerType) ? "Any" : info.ContainerType));
+                details.AppendLine(FormatField("- Waste Type: ", string.IsNullOrEmpty(info.WasteType) ? "Any" : info.WasteType));
 
                 if (info.Source == BillingInfoSource.Customer)
                 {
-                    text.AppendLine(FormatField("- Hauler", (info.HaulerNumber == 0) ? "Any" : info.HaulerNumber.ToString("0.###")));
+                    details.AppendLine(FormatField("- Hauler", (info.HaulerNumber == 0) ? "Any" : info.HaulerNumber.ToString("0.###")));
                 }
             }
 
@@ -1955,35 +1952,35 @@ namespace WeighbridgeModule.ViewModel
 
             if (info.BillingUnitType == TicketBillingType.Weight)
             {
-                text.AppendLine(FormatField("- Min. Weight", MinimumWeight));
+                details.AppendLine(FormatField("- Min. Weight", MinimumWeight));
             }
            
-            text.AppendLine(FormatField("- Billing Unit", uom));
+            details.AppendLine(FormatField("- Billing Unit", uom));
             if (Ticket.MaxTieredPriceApplied > 0)
             {
-                text.AppendLine(string.Format("- Tiered pricing{0}:", info.HasValidTieredPricing ? string.Empty : " (INVALID!)"));
+                details.AppendLine(string.Format("- Tiered pricing{0}:", info.HasValidTieredPricing ? string.Empty : " (INVALID!)"));
 
-                text.AppendLine(FormatField("  - Tier 1",
+                details.AppendLine(FormatField("  - Tier 1",
                     string.Format("{0:c}", info.BillingRate1),
                     string.Format("(0 to {0:N3}, min.:{1:N3})", info.MaxQty1, info.MinQty)));
 
-                text.AppendLine(FormatField("  - Tier 2",
+                details.AppendLine(FormatField("  - Tier 2",
                     string.Format("{0:c}", info.BillingRate2),
                     this.GetTierPriceDesc(info.MaxQty1, info.MaxQty2)));
 
-                text.AppendLine(FormatField("  - Tier 3",
+                details.AppendLine(FormatField("  - Tier 3",
                     string.Format("{0:c}", info.BillingRate3),
                     this.GetTierPriceDesc(info.MaxQty2, info.MaxQty3)));
             }
             else
             {
-                text.AppendLine(FormatField("- Billing Rate",
+                details.AppendLine(FormatField("- Billing Rate",
                     string.Format("{0:c}", info.BillingRate1)));
             }
 
-            text.AppendLine(FormatField("- Min. Price", info.MinPrice > 0 ? string.Format("{0:c}", info.MinPrice) : "N/A"));
-            text.AppendLine(FormatField("- Max. Price", info.MaxPrice > 0 ? string.Format("{0:c}", info.MaxPrice) : "N/A"));
-            text.AppendLine(FormatField("- Start Date", info.EffectiveDate.HasValue ? info.EffectiveDate.Value.ToShortDateString() : "N/A"));
+            details.AppendLine(FormatField("- Min. Price", info.MinPrice > 0 ? string.Format("{0:c}", info.MinPrice) : "N/A"));
+            details.AppendLine(FormatField("- Max. Price", info.MaxPrice > 0 ? string.Format("{0:c}", info.MaxPrice) : "N/A"));
+            details.AppendLine(FormatField("- Start Date", info.EffectiveDate.HasValue ? info.EffectiveDate.Value.ToShortDateString() : "N/A"));
 
         }
 
@@ -2035,7 +2032,7 @@ namespace WeighbridgeModule.ViewModel
             }
             else if (info.Source == BillingInfoSource.OverriddenPrice)
             {
-                msg = string.Format("Using OVERRIDDEN price.");
+                msg = "Using OVERRIDDEN price.";
                 OnBillingUpdated(StatusMessageType.Normal, msg);
             }
 
@@ -2497,7 +2494,7 @@ namespace WeighbridgeModule.ViewModel
             {
                 m_truckOnScaleId = AnprScaleId;
                 m_truckDirection = AnprScaleDirection;
-                Logger.Info(LogSource, string.Format("Got truck scale and direction from ANPR source."));
+                Logger.Info(LogSource, "Got truck scale and direction from ANPR source.");
                 return true;
             }
 
@@ -2525,7 +2522,7 @@ namespace WeighbridgeModule.ViewModel
         {
             if (!GetTruckScaleAndDirection())
             {
-                Logger.Warn(LogSource, string.Format("Unable to determine truck's scale id or direction. No traffic light will be switched."));
+                Logger.Warn(LogSource, "Unable to determine truck's scale id or direction. No traffic light will be switched.");
                 return;
             }
 
