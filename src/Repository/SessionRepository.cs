@@ -254,7 +254,7 @@ namespace WeighbridgeModule.Repository
             List<object> args = new List<object>();
             
             string truckNumCond = "TRUE";
-            if (!(string.IsNullOrEmpty(truckNum)))
+            if (!string.IsNullOrEmpty(truckNum))
             {
                 truckNumCond = "TruckNumber=?";
                 args.Add(truckNum);

@@ -138,9 +138,7 @@ namespace WeighbridgeModule.Service
                     {
                         _currentSession = new Session(this, new SessionToken(string.Empty, user));
                         _currentSession.InvoiceSetting = SessionRepository.GetInvoiceSetting();
-                        LoginResult result = new LoginResult(_currentSession);
-
-                        return result;
+                        return new LoginResult(_currentSession);
                     }
                 }
             }
@@ -222,8 +220,7 @@ namespace WeighbridgeModule.Service
 
             user.LastLoggedIn = DateTime.UtcNow;
             SessionRepository.SaveLoggedInUser(user);
-            SessionToken token2 = new SessionToken(string.Empty, user);
-            _currentSession = new Session(this, token2);
+            _currentSession = new Session(this, new SessionToken(string.Empty, user));
             _currentSession.InvoiceSetting = SessionRepository.GetInvoiceSetting();
             return new LoginResult(_currentSession);
         }
@@ -306,11 +303,11 @@ namespace WeighbridgeModule.Service
 
             for (int i = 0; i < myBranchTitles.Length; ++i)
             {
-                string children = myBranchTitles[i].Trim();
-                Branch branch = allBranches.Find(item => string.Equals(item.Title, children, StringComparison.OrdinalIgnoreCase));
+                string title = myBranchTitles[i].Trim();
+                Branch branch = allBranches.Find(item => string.Equals(item.Title, title, StringComparison.OrdinalIgnoreCase));
                 if (branch == null)
                 {
-                    notFoundTitles.Add(children);
+                    notFoundTitles.Add(title);
                 }
                 else
                 {
@@ -926,8 +923,7 @@ namespace WeighbridgeModule.Service
             EntitySchema schema = GetEntitySchema(_entityPaths["Customer"]);
             ApiQuery query = _api.CreateQuery(schema);
 
-            string filter = string.Empty;
-            filter = "cust_number!=0";
+            string filter = "cust_number!=0";
             if (updatedAfter > DateTime.MinValue)
             {
                 filter += string.Format(" AND (create_timestamp > '{0}' OR update_timestamp > '{0}')", updatedAfter.ToString("s"));
@@ -1112,7 +1108,7 @@ namespace WeighbridgeModule.Service
             if (string.IsNullOrEmpty(imgJson))
                 return;
 
-            JArray array = JArray.Parse(imgJson.ToString());
+            JArray array = JArray.Parse(imgJson);
             if (array.Count == 0)
                 return;
 
@@ -1134,7 +1130,7 @@ namespace WeighbridgeModule.Service
                     continue; // Downloaded or taken here before: the cached photo stands for it.
                 }
                 
-                photo.Sync.DownloadTimeUTC = new DateTime?(DateTime.UtcNow);
+                photo.Sync.DownloadTimeUTC = DateTime.UtcNow;
                 
                 ticket.Photos.Add(photo);
                 Logger.Info(LogSource, string.Format("Ticket #'{0}': Photo with file name '{1}' added.", ticket.TicketNumber, photo.FileName));
@@ -1147,10 +1143,10 @@ namespace WeighbridgeModule.Service
             if (value == null)
                 return TicketWeightSource.ScaleIndicator;
 
-            int tmp = Convert.ToInt32(value);
-            if (tmp == 2)
+            int source = Convert.ToInt32(value);
+            if (source == (int)TicketWeightSource.ManualInput)
                 return TicketWeightSource.ManualInput;
-            if (tmp == 3)//This is tare weight from truck
+            if (source == (int)TicketWeightSource.TruckTareWeight)//This is tare weight from truck
                 return TicketWeightSource.TruckTareWeight;
 
             return TicketWeightSource.ScaleIndicator;            
@@ -1485,10 +1481,10 @@ namespace WeighbridgeModule.Service
                         }
                         else
                         {
-                            Ticket tech = ticket.SubTickets.Find(e => e.TicketNumber == ticketNum);
-                            if (tech != null)
+                            Ticket subTicket = ticket.SubTickets.Find(e => e.TicketNumber == ticketNum);
+                            if (subTicket != null)
                             {
-                                tech.IdFromServer = response;
+                                subTicket.IdFromServer = response;
                                 Logger.Info(LogSource, string.Format("Saving id from server to sub-ticket: {0}", response));
                             }
                         }
@@ -1527,10 +1523,10 @@ namespace WeighbridgeModule.Service
                 if(ret != null && ret["errors"] != null)
                 {
                     // the JArray elements are in the format of {"EntityID":"1234", "ErrorText":"xxx"}
-                    JToken error1 = ((JArray)ret["errors"]).FirstOrDefault(x => Convert.ToString(x["EntityID"]) == ticket.IdFromServer);
-                    if(error1 != null)
+                    JToken ticketError = ((JArray)ret["errors"]).FirstOrDefault(x => Convert.ToString(x["EntityID"]) == ticket.IdFromServer);
+                    if(ticketError != null)
                     {
-                        error = string.Format("{0}: {1}", SyncInfo.CriticalErrorPrefix, Convert.ToString(error1["ErrorText"]));
+                        error = string.Format("{0}: {1}", SyncInfo.CriticalErrorPrefix, Convert.ToString(ticketError["ErrorText"]));
                         doNotRetry = true;
                     }
                 }
@@ -1602,7 +1598,7 @@ namespace WeighbridgeModule.Service
             List<Ticket> newSubTickets = ticket.SubTickets.FindAll(e => e.Sync.IsNewlyCreated);
             if (newSubTickets != null && newSubTickets.Count > 0)
             {
-                Logger.Info(LogSource, string.Format("Using CREATE as well because of it has newly created sub-ticket(s).",""));
+                Logger.Info(LogSource, "Using CREATE as well because of it has newly created sub-ticket(s).");
                 CreateTicket(ticket);
             }
         }
@@ -1647,7 +1643,7 @@ namespace WeighbridgeModule.Service
         public void CreateTicketPhoto(Ticket ticket, Photo photo)
         {
             Logger.Info(LogSource, string.Format("Uploading ticket ({0}) photo {1}",ticket.TicketNumber, photo.FileName));
-            photo.Sync.LocalModifiedTimeUTC = new DateTime?(DateTime.UtcNow);
+            photo.Sync.LocalModifiedTimeUTC = DateTime.UtcNow;
 
             if(Program.Settings.UploadImageToAzure)
             {
@@ -1737,10 +1733,10 @@ namespace WeighbridgeModule.Service
                 string jsonString = _api.ExecuteRaw("actions/upload_file", string.Empty, "POST", param.ToString());
                 JObject result = (JObject)ParseJson(jsonString);
 
-                string error1 = Convert.ToString(result["error"]);
-                if(!string.IsNullOrEmpty(error1))
+                string serverError = Convert.ToString(result["error"]);
+                if(!string.IsNullOrEmpty(serverError))
                 {
-                    error = string.Format("{0}: {1}", SyncInfo.CriticalErrorPrefix, error1);
+                    error = string.Format("{0}: {1}", SyncInfo.CriticalErrorPrefix, serverError);
                 }
                 else
                 {
@@ -1797,7 +1793,7 @@ namespace WeighbridgeModule.Service
 
             Logger.Info(LogSource, string.Format("GetTrucks: offset={0}, count={1}",offset, count));
 
-            List<Truck> Trucks = new List<Truck>();
+            List<Truck> trucks = new List<Truck>();
 
             EntitySchema schema = GetEntitySchema(_entityPaths["Truck"]);
             ApiQuery query = _api.CreateQuery(schema);
@@ -1809,18 +1805,18 @@ namespace WeighbridgeModule.Service
 
             while (reader.Next())
             {
-                Truck Truck = new Truck();
-                FillTruckData(Truck, reader);
-                Trucks.Add(Truck);
+                Truck truck = new Truck();
+                FillTruckData(truck, reader);
+                trucks.Add(truck);
             }
 
             // hasMore
             hasMore = reader.HasMore;
 
-            string firstNum = Trucks.Count > 0 ? Trucks[0].TruckNumber.ToString() : "N/A";
-            string lastNum  = Trucks.Count > 0 ? Trucks[Trucks.Count - 1].TruckNumber.ToString() : "N/A";
-            Logger.Info(LogSource, string.Format("GetTrucks: found {0} Trucks ({1} ... {2}), hasMore={3}", Trucks.Count, firstNum, lastNum, hasMore));
-            return Trucks;
+            string firstNum = trucks.Count > 0 ? trucks[0].TruckNumber.ToString() : "N/A";
+            string lastNum  = trucks.Count > 0 ? trucks[trucks.Count - 1].TruckNumber.ToString() : "N/A";
+            Logger.Info(LogSource, string.Format("GetTrucks: found {0} Trucks ({1} ... {2}), hasMore={3}", trucks.Count, firstNum, lastNum, hasMore));
+            return trucks;
         }
 
         public List<Truck> GetTrucks(string truckOrPlateNum)
@@ -2008,7 +2004,7 @@ namespace WeighbridgeModule.Service
 
             if(lastUpdated == null || lastUpdated.Value == DateTime.MinValue)
             {
-                query.Query += string.Format(" AND status!='V' AND status!='I'");
+                query.Query += " AND status!='V' AND status!='I'";
             }
             else
             {
@@ -2107,7 +2103,7 @@ namespace WeighbridgeModule.Service
 
             EntitySchema schema = GetEntitySchema(_entityPaths["WasteIventory"]);
             ApiQuery query = _api.CreateQuery(schema);
-            query.Query = string.Format("Active='true'");
+            query.Query = "Active='true'";
             query.Output = OutputFormat.Concise;
             ResultSet reader = ExecuteReader(query);
 
