@@ -25,8 +25,8 @@ namespace WeighbridgeModule.Config
         {
             get
             {
-                decimal num;
-                return decimal.TryParse(SiteNumber, out num) && num > 0;
+                decimal siteNumber;
+                return decimal.TryParse(SiteNumber, out siteNumber) && siteNumber > 0;
             }
         }
 

@@ -490,13 +490,13 @@ namespace WeighbridgeModule.Model
             TicketNumber numInfo = SessionRepository.GetCurrentTicketNumber();
             if (numInfo == null || numInfo.LocalSeqNum >= 9999) //Need to register for new number
             {
-                int remainNums;
-                string result = this.Service.GetNewUniqueSeqNum(out remainNums);
-                if (!string.IsNullOrEmpty(result) || remainNums <= 0)
+                int uniqueSeqNum;
+                string result = this.Service.GetNewUniqueSeqNum(out uniqueSeqNum);
+                if (!string.IsNullOrEmpty(result) || uniqueSeqNum <= 0)
                 {
                     throw new ApplicationException(string.Format("Failed to generate new ticket number: {0}", result));
                 }
-                numInfo = SessionRepository.ResetTicketNumber(remainNums);
+                numInfo = SessionRepository.ResetTicketNumber(uniqueSeqNum);
             }
 
             //Set the current ticket number
@@ -1013,18 +1013,18 @@ namespace WeighbridgeModule.Model
             if (list.Count == 0 & tryServerIfNotFound)
             {
                 string pageNext = string.Empty;
-                string dataVer = string.Empty;
+                string nextResult = string.Empty;
                 do
                 {
-                    var results = this.Service.GetBookingList(startDate, endDate, null, ServiceType.Bulk, pageNext, out dataVer);
+                    var results = this.Service.GetBookingList(startDate, endDate, null, ServiceType.Bulk, pageNext, out nextResult);
                     if (results != null && results.Count > 0)
                     {
                         SessionRepository.SaveBookings(results);
                     }
 
-                    pageNext = dataVer;
+                    pageNext = nextResult;
 
-                } while (!string.IsNullOrEmpty(dataVer));
+                } while (!string.IsNullOrEmpty(nextResult));
 
                 list = SessionRepository.GetBookings(keywords, null, startDate, endDate, this.BookingSearchMaxCount);
             }
@@ -1139,7 +1139,7 @@ namespace WeighbridgeModule.Model
             if (amount < min)
                 amount = min;
 
-            bool  log = false;
+            bool amountReached = false;
 
             decimal totalCharge = 0;
 
@@ -1154,7 +1154,7 @@ namespace WeighbridgeModule.Model
                 if (amount < tierHighLimit || tierHighLimit <= 0)
                 {
                     tierHighLimit = amount;
-                    log = true;
+                    amountReached = true;
                 }
 
                 amountSegment = tierHighLimit - tierLowLimit;
@@ -1167,13 +1167,13 @@ namespace WeighbridgeModule.Model
 
                 totalCharge += chargeSegment;
 
-                if (log)
+                if (amountReached)
                     break;
             }
 
             totalCharge = BillingInfo.RoundMoney(totalCharge, 4);
 
-            if (!log)
+            if (!amountReached)
                 sb.AppendLine(GetTierDetail("REMAIN", 0, amount - tierLowLimit, 0.0M));
 
             sb.AppendLine("--------------------------------------------");
@@ -1234,7 +1234,7 @@ namespace WeighbridgeModule.Model
             if (ticket == null)
                 throw new ArgumentNullException("ticket");
 
-            if ((object)camPhoto == null)
+            if (camPhoto == null)
                 throw new ArgumentNullException("camPhoto");
 
 

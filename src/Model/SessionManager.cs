@@ -41,7 +41,7 @@ namespace WeighbridgeModule.Model
         /// <returns>User.</returns>
         public async Task<LoginResult> LoginAsync(User user)
         {
-            var session = await Task.Run(() =>
+            var loginResult = await Task.Run(() =>
             {
                 // Artifacially slow down login so that user knows for sure that the program is actually trying to login
                 System.Threading.Thread.Sleep(500);
@@ -91,15 +91,15 @@ namespace WeighbridgeModule.Model
                     if (tickNumSession == null)
                     {
                         ReportProgress("Getting Unique Sequence Number...");
-                        int securityId;
-                        var seqForTicketGeneration = m_service.GetNewUniqueSeqNum(out securityId);
-                        if (string.IsNullOrEmpty(seqForTicketGeneration) && securityId > 0)
+                        int uniqueSeqNum;
+                        var error = m_service.GetNewUniqueSeqNum(out uniqueSeqNum);
+                        if (string.IsNullOrEmpty(error) && uniqueSeqNum > 0)
                         {
-                            tickNumSession = Repository.SessionRepository.ResetTicketNumber(securityId);
+                            tickNumSession = Repository.SessionRepository.ResetTicketNumber(uniqueSeqNum);
                         }
                         else
                         {
-                            return new LoginResult(String.Format("Failed to get Unique Sequence Number: {0}", seqForTicketGeneration));
+                            return new LoginResult(String.Format("Failed to get Unique Sequence Number: {0}", error));
                         }
                     }
                     Logger.Info(LogSource, "Current Ticket Number is: " + tickNumSession);
@@ -111,10 +111,10 @@ namespace WeighbridgeModule.Model
                 return result;
             });
 
-            if (session.Session != null)
+            if (loginResult.Session != null)
             {
                 string folder = GetAttachmentFileFolder();
-                session.Session.AttachmentFileFolder = folder;
+                loginResult.Session.AttachmentFileFolder = folder;
                 if (!Directory.Exists(folder))
                 {
                     try
@@ -129,7 +129,7 @@ namespace WeighbridgeModule.Model
                 }
             }
 
-            return session;
+            return loginResult;
         }
 
         private ITicketService m_service;

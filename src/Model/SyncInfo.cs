@@ -33,7 +33,7 @@ namespace WeighbridgeModule.Model
                 return;
             if (this.LocalModifiedTimeUTC == null ||
                 (LocalModifiedTimeUTC < another.LocalModifiedTimeUTC))
-                this.LocalModifiedTimeUTC = another.LocalModifiedTimeUTC; ;
+                this.LocalModifiedTimeUTC = another.LocalModifiedTimeUTC;
             if (this.UploadTimeUTC == null ||
                 (UploadTimeUTC < another.UploadTimeUTC))
                 this.UploadTimeUTC = another.UploadTimeUTC;
