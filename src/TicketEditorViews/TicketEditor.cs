@@ -477,8 +477,7 @@ namespace WeighbridgeModule.TicketEditorViews
 
             Logger.Info(LogSource, string.Format("Pay ticket: {0}", ViewModel.Ticket));
 
-            var status = ViewModel.Ticket.Status;
-            if (status == TicketStatus.Completed)
+            if (ViewModel.Ticket.Status == TicketStatus.Completed)
             {
                 if (PayInFull(false))
                 {
@@ -876,7 +875,7 @@ namespace WeighbridgeModule.TicketEditorViews
 
             using (var child = new TicketEditor(ViewModel.AddSubTicket()))
             {
-                var result = (child.ShowDialog(this));
+                var result = child.ShowDialog(this);
                 m_formLogger.LogUserAction(sender, "TicketEditor result: " + result);
 
                 if (result == DialogResult.OK)

@@ -46,9 +46,9 @@ namespace WeighbridgeModule.TicketEditorViews
             ViewModel.WeightUpdated += ViewModel_WeightUpdated;
             ViewModel.BillingUpdated += ViewModel_BillingUpdated;
             ViewModel.ValidationResultUpdated += ViewModel_ValidationResultChanged;
-            ViewModel.SelectedScaleIdChanged += ViewModel_SelectedScaleIndexChanged;
+            ViewModel.SelectedScaleIdChanged += ViewModel_SelectedScaleIdChanged;
 
-            ViewModel_SelectedScaleIndexChanged(null, null);
+            ViewModel_SelectedScaleIdChanged(null, null);
         }
 
         protected override void Dispose(bool disposing)
@@ -79,10 +79,9 @@ namespace WeighbridgeModule.TicketEditorViews
             btnUpdateWeightOut.Enabled = ViewModel.WeightOutEnabled && ViewModel.SelectedScale != null;
         }
 
-        private void ViewModel_SelectedScaleIndexChanged(object sender, EventArgs e)
+        private void ViewModel_SelectedScaleIdChanged(object sender, EventArgs e)
         {
-            var selectedScaleId = ViewModel.SelectedScaleId;
-            multiScaleView1.SelectScale(selectedScaleId);
+            multiScaleView1.SelectScale(ViewModel.SelectedScaleId);
         }
 
         private void ViewModel_ValidationResultChanged(object sender, EventArgs e)
@@ -138,8 +137,8 @@ namespace WeighbridgeModule.TicketEditorViews
             var ticket = _viewModel.Ticket;
             ticket.GetBillingUnitForWeight();
 
-            Control warningSenderLabel = null;
-            Label netLabel = null;
+            Control tareLabel = null;
+            Label grossLabel = null;
 
             if (ticket.ServiceFunction == TicketServiceFunction.In)
             {
@@ -148,8 +147,8 @@ namespace WeighbridgeModule.TicketEditorViews
                 labWeightIn.Image = Resources.WeightGross;
                 labWeightOut.Image = Resources.WeightTare;
 
-                netLabel = txtWeightIn;
-                warningSenderLabel = txtWeightOut;
+                grossLabel = txtWeightIn;
+                tareLabel = txtWeightOut;
                 btnTareWeight.Enabled = _viewModel.WeightOutEnabled;
             }
             else if (ticket.ServiceFunction == TicketServiceFunction.Out)
@@ -159,8 +158,8 @@ namespace WeighbridgeModule.TicketEditorViews
                 labWeightIn.Image = Resources.WeightTare;
                 labWeightOut.Image = Resources.WeightGross;
 
-                netLabel = txtWeightOut;
-                warningSenderLabel = txtWeightIn;
+                grossLabel = txtWeightOut;
+                tareLabel = txtWeightIn;
                 btnTareWeight.Enabled = _viewModel.WeightInEnabled;
             }
             else
@@ -171,24 +170,24 @@ namespace WeighbridgeModule.TicketEditorViews
                 labWeightOut.Image = null;
             }
 
-            if (netLabel != null)
+            if (grossLabel != null)
             {
                 if (ViewModel.GrossWeightExceedsMax)
                 {
-                    netLabel.Image = Resources.Error;
-                    netLabel.BackColor = Color.Wheat;
-                    toolTip1.SetToolTip(netLabel, "Gross weight exceeds the truck's max weight.");
+                    grossLabel.Image = Resources.Error;
+                    grossLabel.BackColor = Color.Wheat;
+                    toolTip1.SetToolTip(grossLabel, "Gross weight exceeds the truck's max weight.");
                 }
                 else
                 {
-                    netLabel.Image = null;
-                    netLabel.BackColor = BackColor;
-                    toolTip1.SetToolTip(netLabel, string.Empty);
+                    grossLabel.Image = null;
+                    grossLabel.BackColor = BackColor;
+                    toolTip1.SetToolTip(grossLabel, string.Empty);
                 }
 
             }
 
-            if (warningSenderLabel == null)
+            if (tareLabel == null)
             {
                 btnTareWeight.Visible = false;
             }
@@ -207,8 +206,8 @@ namespace WeighbridgeModule.TicketEditorViews
                     btnTareWeight.Text = WeightData.GetStandardWeightText(tareWeight.ConvertTo(UnitOfMessure.Tonne));
                 }
 
-                btnTareWeight.Location = new System.Drawing.Point(warningSenderLabel.Location.X, warningSenderLabel.Location.Y);
-                btnTareWeight.Height = warningSenderLabel.Height;
+                btnTareWeight.Location = new System.Drawing.Point(tareLabel.Location.X, tareLabel.Location.Y);
+                btnTareWeight.Height = tareLabel.Height;
             }
 
 
