@@ -15,7 +15,7 @@ namespace WeighbridgeModule
     {
         private static readonly string LogSource = "BookingSearchForm";
 
-        private readonly FormLogger m_formLogger = new FormLogger("BookingSearchForm");
+        private readonly FormLogger m_formLogger = new FormLogger(LogSource);
         private List<Booking> _bookings = new List<Booking>();
 
         public BookingSearchForm()

@@ -383,7 +383,7 @@ namespace WeighbridgeModule
       lvItem.SubItems.Add(ticket.CashPayment > 0 ? ticket.CashPayment.ToString("c") : string.Empty);
       lvItem.SubItems.Add(ticket.CardPayment > 0 ? ticket.CardPayment.ToString("c") : string.Empty);
 
-      lvItem.BackColor = (index % 2 == 0) ? Color.White : Color.FromArgb(15658734);
+      lvItem.BackColor = (index % 2 == 0) ? Color.White : Color.FromArgb(0xEEEEEE);
 
       if (Program.InstallationSettings.Legislation.WasetflowNumber)
       {
@@ -918,7 +918,7 @@ namespace WeighbridgeModule
         return;
       }
 
-      Ticket ticket = ViewModel.LoadTicketDetails(ViewModel.SelectedTicketNum.ToString());
+      Ticket ticket = ViewModel.LoadTicketDetails(ViewModel.SelectedTicketNum);
 
       if (!string.IsNullOrEmpty(ticket.TruckNumber))
       {

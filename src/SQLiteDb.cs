@@ -162,7 +162,6 @@ namespace WeighbridgeModule
                 for (int i = 0; i < maxCount; i++)
                 {
                     int id = r.Next(0, maxId);
-                    string data = i.ToString();
                     var item = new DebugItem
                     {
                         Id = r.Next(0, maxId),

@@ -176,7 +176,7 @@ namespace WeighbridgeModule
         /// <returns><see cref="DateTime"/> with local time</returns>
         public static DateTime? EnsureLocalTime(DateTime? time)
         {
-            if (!time.HasValue || (time.HasValue && time.Value == null))
+            if (!time.HasValue)
                 return time;
 
             if (time.Value.Kind == DateTimeKind.Unspecified)

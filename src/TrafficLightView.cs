@@ -81,21 +81,21 @@ namespace WeighbridgeModule {
             RefreshViews();
         }
 
-        private WeighbridgeModule.Model.TrafficLight.TrafficLight GetLeftLight() {
+        private TrafficLight GetLeftLight() {
             ScaleDirectionSettings direction = Settings;
             if (direction.Direction == ScaleDirection.Inbound)
                 return Device.Instance.FindTrafficLight(direction.IdOfTrafficLightBeforeScale);
             return Device.Instance.FindTrafficLight(direction.IdOfTrafficLightAfterScale);
         }
 
-        private WeighbridgeModule.Model.TrafficLight.TrafficLight GetRightLight() {
+        private TrafficLight GetRightLight() {
             ScaleDirectionSettings direction = Settings;
             if (direction.Direction == ScaleDirection.Inbound)
                 return Device.Instance.FindTrafficLight(direction.IdOfTrafficLightAfterScale);
             return Device.Instance.FindTrafficLight(direction.IdOfTrafficLightBeforeScale);
         }
 
-        private void DoTriggerLight(WeighbridgeModule.Model.TrafficLight.TrafficLight light) {
+        private void DoTriggerLight(TrafficLight light) {
             light.Trigger().FireAndForget();
         }
 
@@ -109,7 +109,7 @@ namespace WeighbridgeModule {
                 GetRightLight().Trigger().FireAndForget();
         }
 
-        private WeighbridgeModule.Model.TrafficLight.TrafficLight GetSourceLight(object sender) {
+        private TrafficLight GetSourceLight(object sender) {
             ContextMenuStrip strip = (sender as ToolStripMenuItem).Owner as ContextMenuStrip;
             Control source = strip.SourceControl;
             if (source == picLeft)

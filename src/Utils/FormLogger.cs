@@ -55,12 +55,12 @@ namespace WeighbridgeModule.Utils
 
         void Form_FormClosing(object sender, FormClosingEventArgs e)
         {
-            Logger.Info(LogSource, string.Format("OnClosing"));
+            Logger.Info(LogSource, "OnClosing");
         }
 
         void Form_Load(object sender, EventArgs e)
         {
-            Logger.Info(LogSource, string.Format("OnLoad"));
+            Logger.Info(LogSource, "OnLoad");
         }
 
 
