@@ -98,18 +98,37 @@ namespace WeighbridgeModule.Tests
             Assert.Equal(1650m, stored.PaymentAmount);
             Assert.Equal(650m, stored.CardPayment);
             Assert.Equal("TID-1", stored.TransactionIDs);
+
+            vm = await WeighIn("GW", 12340f);
+            await AddExtraItem(vm, "TYR", 2);
+            vm = await WeighOut(vm);
+            decimal grandTotal = vm.Ticket.GrandTotalChargeIncTax;
+            Assert.True(grandTotal > 1650m);
+            vm.PayAndSave(10m, true, 1000m, grandTotal - 1000m - grandTotal / 10m, "TID-2");
+
+            stored = _main.LoadTicketDetails(vm.Ticket.TicketNumber);
+            Assert.Equal(grandTotal, stored.PaymentAmount);
+            Assert.Equal(grandTotal / 10m, stored.VoucherPayment);
+        }
+
+        /// <summary>
+        /// An extra item of the waste type and quantity, saved and added to the ticket.
+        /// </summary>
+        private async Task AddExtraItem(TicketViewModel vm, string wasteType, int quantity)
+        {
+            TicketViewModel extra = vm.AddSubTicket();
+            extra.UpdateWasteType(_main.Session.WasteTypes.Find(e => e.Code == wasteType));
+            await extra.RecalculateTotalChargeAsync(false);
+            extra.UpdateQuantity(quantity);
+            extra.Save();
+            vm.Ticket.SubTickets.Add(extra.Ticket);
         }
 
         [Fact]
         public async Task ExtraItemIsNumberedAndSavedWithItsTicket()
         {
             TicketViewModel vm = await WeighIn("GW", 12340f);
-            TicketViewModel extra = vm.AddSubTicket();
-            extra.UpdateWasteType(_main.Session.WasteTypes.Find(e => e.Code == "TYR"));
-            await extra.RecalculateTotalChargeAsync(false);
-            extra.UpdateQuantity(2);
-            extra.Save();
-            vm.Ticket.SubTickets.Add(extra.Ticket);
+            await AddExtraItem(vm, "TYR", 2);
             vm.Save();
 
             Ticket sub = Assert.Single(_main.LoadTicketDetails(vm.Ticket.TicketNumber).SubTickets);

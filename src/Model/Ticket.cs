@@ -680,7 +680,7 @@ namespace WeighbridgeModule.Model
 
             cash = BillingInfo.RoundMoney(cash, 2);
             card = BillingInfo.RoundMoney(card, 2);
-            var voucherInDollars = BillingInfo.RoundMoney(voucherInPercentage ? this.TotalChargeIncTax * (voucher / 100) : voucher, 2);
+            var voucherInDollars = BillingInfo.RoundMoney(voucherInPercentage ? this.GrandTotalChargeIncTax * (voucher / 100) : voucher, 2);
             var strVoucher = voucher == 0m ? "None" : voucherInPercentage ? String.Format("{0:N2}% OFF", voucher) : String.Format("{0:C} OFF", voucher);
             var total = BillingInfo.RoundMoney(cash + card + voucherInDollars, 2);
 
